@@ -167,6 +167,7 @@ namespace UnityEngine
             Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 
         public void SendMessage(string methodName) => SendMessage(methodName, null);
+        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null);
 
         public void SendMessage(string methodName, object value)
         {
@@ -302,6 +303,8 @@ namespace UnityEngine
     {
         public Vector2 anchoredPosition;
     }
+
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
