@@ -84,7 +84,7 @@ namespace Host
                     Vector3 center = c.transform.TransformPoint(c is BoxCollider b ? b.center : c is SphereCollider s ? s.center : ((CapsuleCollider)c).center);
                     Vector3 p = cam.WorldToScreenPoint(center);
                     string name = c.transform.parent == null ? c.name : c.transform.root.name + "/" + c.name;
-                    if (p.z > 0) Engine.Output("object " + name + " at " + Point(p));
+                    if (p.z > 0 && p.x >= 0 && p.y >= 0 && p.x <= UnityEngine.Screen.width && p.y <= UnityEngine.Screen.height) Engine.Output("object " + name + " at " + Point(p));
                 }
             foreach (string label in Engine.GuiLabels) Engine.Output("gui " + label);
             if (musicController.instance != null)

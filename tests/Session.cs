@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Linq;
+using Host;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+/// <summary>Starts the game as host/ does, on cleared saved values, and drives it with host/'s commands.</summary>
+static class Session
+{
+    public static readonly List<string> Printed = new List<string>();
+
+    public static void Start(params (string key, int value)[] saved)
+    {
+        PlayerPrefs.DeleteAll();
+        foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
+        Printed.Clear();
+        Engine.Output = Printed.Add;
+        Random.InitState(7);
+        Game.Start();
+    }
+
+    /// <summary>Starts in the menu, then loads a level as choosing it from level_Screen would.</summary>
+    public static void StartLevel(int level)
+    {
+        Start(("LevelSettings18", 1), ("LevelNumber", 100));
+        Do("click start", "wait 0.1", "click level" + level, "wait 0.2");
+        if (level >= 21) Do("click play", "wait 0.2");
+        Do("wait 0.3");
+        Assert("play", Engine.CurrentScene);
+    }
+
+    public static void Do(params string[] commands)
+    {
+        foreach (string c in commands) Game.Run(c);
+    }
+
+    static void Assert(string expected, string actual) => Xunit.Assert.Equal(expected, actual);
+
+    public static GameObject Find(string name) => Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).LastOrDefault(g => g.name == name);
+    public static string Text(string name) => Object.FindObjectsOfType<Text>().Last(t => t.name == name).text;
+    public static bool Playing(int sound) => musicController.instance.list[sound].isPlaying;
+    public static GameObject[] Birds() => Object.FindObjectsOfType<Target_Obj>().Select(t => t.gameObject).ToArray();
+}
