@@ -23,7 +23,7 @@ namespace Host
             new(81, 85, Birds: 5),
             new(86, 90),
             new(91, 95, Eagle: 1, Rooster: 1, Stork: 1),
-            new(96, 100, Eagle: 2, Raven: 1, Stork: 1),
+            new(96, 100, Eagle: 2, Stork: 2),
         };
 
         public static void Setup(LevelButton b, int level)

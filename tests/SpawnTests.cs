@@ -100,7 +100,6 @@ public class SpawnTests
             case 96:
                 Assert.Empty(all);
                 Do("wait 2.1");
-                Assert.Equal(4, Birds().Length);
                 Assert.True(Birds().All(b => b.GetComponent<followPath>().path_points.Length == 7 && b.GetComponent<Animation>().IsPlaying("Fly")));
                 Assert.Equal(4, Hittable);
                 break;

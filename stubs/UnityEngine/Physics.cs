@@ -155,6 +155,7 @@ namespace UnityEngine
         public Vector3 velocity;
         public float mass = 1;
         public bool useGravity = true, isKinematic, freezeRotation;
+        [NonSerialized] internal Collider touching;
 
         public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
 
@@ -184,6 +185,7 @@ namespace UnityEngine
     public static class Physics
     {
         public static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
+        const float Skin = 1e-3f;
 
         static IEnumerable<Collider> Colliders(int layerMask) =>
             Engine.SceneObjects().Where(g => g.activeInHierarchy && (layerMask & (1 << g.layer)) != 0)
@@ -220,7 +222,57 @@ namespace UnityEngine
         public static Collider[] OverlapSphere(Vector3 position, float radius) =>
             Colliders(-1).Where(c => (c.ClosestPoint(position) - position).magnitude <= radius).ToArray();
 
-        internal static void Step(float dt) { }
+        /// <summary>
+        /// Moves each non-kinematic body by its velocity (gravity first) and tests the segment its position
+        /// travels: it stops at the first solid collider, and goes on through triggers.
+        /// </summary>
+        internal static void Step(float dt)
+        {
+            List<Collider> colliders = Colliders(-1).ToList();
+            foreach (Rigidbody body in Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
+            {
+                if (body.destroyed || body.isKinematic) continue;
+                if (body.useGravity) body.velocity += gravity * dt;
+                Vector3 from = body.transform.position, step = body.velocity * dt;
+                float length = step.magnitude;
+                if (length < 1e-7f) continue;
+                Vector3 dir = step / length;
+                Collider own = colliders.FirstOrDefault(c => c.attachedRigidbody == body);
+                Vector3 end = from + step, start = from - dir * Skin;
+                Collider solid = null;
+                // Cast from a skin behind the body, so that each point of its path belongs to exactly one step.
+                foreach (var (c, t) in colliders.Where(c => !c.destroyed && c.attachedRigidbody != body)
+                    .Select(c => (c, t: c.Cast(start, dir))).Where(h => h.t >= 0 && h.t < length).OrderBy(h => h.t).ToList())
+                {
+                    if (own == null) break;
+                    if (c.isTrigger)
+                    {
+                        Send(c, "OnTriggerEnter", own);
+                        Send(own, "OnTriggerEnter", c);
+                        continue;
+                    }
+                    solid = c;
+                    end = start + dir * t;
+                    body.velocity = Vector3.zero;
+                    if (body.touching != c)
+                    {
+                        Send(c, "OnCollisionEnter", new Collision { collider = own, contacts = new[] { new ContactPoint { point = end, thisCollider = c, otherCollider = own } } });
+                        Send(own, "OnCollisionEnter", new Collision { collider = c, contacts = new[] { new ContactPoint { point = end, thisCollider = own, otherCollider = c } } });
+                    }
+                    break;
+                }
+                body.touching = solid;
+                body.transform.position = end;
+            }
+        }
+
+        /// <summary>A message goes to the collider's object and, when its body is on another object, to that one too.</summary>
+        static void Send(Collider c, string message, object argument)
+        {
+            c.gameObject.SendMessage(message, argument);
+            GameObject bodyObject = c.attachedRigidbody?.gameObject;
+            if (bodyObject != null && bodyObject != c.gameObject) bodyObject.SendMessage(message, argument);
+        }
     }
 }
 
@@ -229,12 +281,20 @@ namespace UnityEngine.AI
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
+        [NonSerialized] bool going;
         public Vector3 destination { get; set; }
+
         public bool SetDestination(Vector3 target)
         {
             destination = target;
+            going = true;
             return true;
         }
-        internal void Advance(float dt) { }
+
+        /// <summary>Walks straight toward the destination at its speed.</summary>
+        internal void Advance(float dt)
+        {
+            if (going) transform.position = Vector3.MoveTowards(transform.position, destination, speed * dt);
+        }
     }
 }
