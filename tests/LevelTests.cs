@@ -60,6 +60,13 @@ public class LevelTests
         string Row(int i) => briefing.content.GetChild(i).gameObject.activeSelf ? briefing.content.GetChild(i).GetChild(0).GetComponent<Text>().text : "";
         Assert.Equal((row0, row1), (Row(0), Row(1)));
         Assert.Equal(single, level == 31 ? Row(2) : briefing.singleLineInstruction.text);
+        if (row0 != "")
+        {
+            Transform model = briefing.content.GetChild(0).GetChild(1).GetChild(0);
+            float yaw = model.eulerAngles.y;
+            Do("wait 0");
+            Assert.Equal(-50 / 60f, Mathf.DeltaAngle(yaw, model.eulerAngles.y), 2);
+        }
         Do("click cancel", "wait 0.1");
         Assert.Equal("level_Screen", Engine.CurrentScene);
         Do("click level" + level, "wait 0.1", "click play");

@@ -113,6 +113,7 @@ public class MenuTests
         Do("click rate", "wait 0.1");
         Assert.Equal("level_Screen", Engine.CurrentScene);
         Assert.Equal(1, PlayerPrefs.GetInt("Rate"));
+        Assert.StartsWith("url: market://details?id=", Printed.Find(l => l.StartsWith("url:")));
         Do("click back", "wait 0.1");
         for (int i = 0; i < 4; i++) PlayFromMenu("level_Screen");
     }

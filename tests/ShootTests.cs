@@ -272,11 +272,13 @@ public class ShootTests
     {
         StartLevel(16);
         followPath flyer = Birds()[0].GetComponent<followPath>();
-        Do("wait 5");
-        Assert.True(flyer.currentPoint == 0 || flyer.currentPoint == 1);
-        Vector3 before = flyer.transform.position;
-        Do("wait 0.5");
-        Assert.NotEqual(before, flyer.transform.position);
+        var points = new System.Collections.Generic.List<int>();
+        for (int frame = 0; frame < 600; frame++)
+        {
+            Do("wait 0");
+            if (points.Count == 0 || points[^1] != flyer.currentPoint) points.Add(flyer.currentPoint);
+        }
+        Assert.Equal(new[] { 1, 0, 1 }, points.Take(3));
 
         StartLevel(11);
         followPath animal = Birds()[0].GetComponent<followPath>();

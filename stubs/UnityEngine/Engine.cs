@@ -224,7 +224,7 @@ namespace UnityEngine
             int count = m.GetParameters().Length;
             object[] args = argument is object[] many ? many : count == 0 ? null : new[] { argument };
             try { m.Invoke(c, args); }
-            catch (TargetInvocationException e) { LogException(e.InnerException); }
+            catch (Exception e) { LogException(e is TargetInvocationException t ? t.InnerException : e); }
         }
 
         static void LogException(Exception e) => Debug.Log(e.ToString());
