@@ -99,7 +99,6 @@ namespace UnityEngine
         public static void Step(float seconds)
         {
             frame++;
-            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             clock += Time.deltaTime;
             Time.time = (float)clock;
@@ -261,7 +260,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float timeScale { get; set; } = 1;
         public static float fixedDeltaTime { get; set; } = 0.02f;

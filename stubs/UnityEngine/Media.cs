@@ -245,7 +245,7 @@ namespace UnityEngine
         public int width, height;
     }
 
-    public enum RenderTextureFormat { ARGB32, Default }
+    public enum RenderTextureFormat { Default }
 
     /// <summary>A texture whose picture is a description: what was drawn into it and through which material passes.</summary>
     public class RenderTexture : Texture

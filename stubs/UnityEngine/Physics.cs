@@ -148,7 +148,7 @@ namespace UnityEngine
         }
     }
 
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force, Impulse }
 
     public class Rigidbody : Component
     {
@@ -161,10 +161,7 @@ namespace UnityEngine
 
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            if (mode == ForceMode.Force) velocity += force * Time.fixedDeltaTime / mass;
-            else if (mode == ForceMode.Impulse) velocity += force / mass;
-            else if (mode == ForceMode.Acceleration) velocity += force * Time.fixedDeltaTime;
-            else velocity += force;
+            velocity += mode == ForceMode.Force ? force * Time.fixedDeltaTime / mass : force / mass;
         }
     }
 
