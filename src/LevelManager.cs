@@ -41,7 +41,7 @@ public class LevelManager : MonoBehaviour
     void FillList()
     {
         // A missing LevelNumber key reads as 0, so the first button is highlighted; otherwise the
-        // button at LevelNumber - 1 animates.
+        // button at LevelNumber - 1 animates, the last one once every level is finished.
         if (PlayerPrefs.GetInt("LevelNumber") == 0)
         {
             LevelButtons[0].GetComponent<Animator>().enabled = true;
@@ -49,11 +49,11 @@ public class LevelManager : MonoBehaviour
         }
         else
         {
-            LevelButtons[PlayerPrefs.GetInt("LevelNumber") - 1].GetComponent<Animator>().enabled = true;
+            LevelButtons[Mathf.Min(PlayerPrefs.GetInt("LevelNumber"), LevelButtons.Length) - 1].GetComponent<Animator>().enabled = true;
         }
         // Levels up to LevelNumber - 1 become clickable; index 0 is skipped here. With LevelNumber
         // 4, indices 1 to 3 are enabled; with 0 or 1 the loop does nothing.
-        for (int i = 1; i <= PlayerPrefs.GetInt("LevelNumber") - 1; i++)
+        for (int i = 1; i < Mathf.Min(PlayerPrefs.GetInt("LevelNumber"), LevelButtons.Length); i++)
         {
             LevelButtons[i].GetComponent<Button>().interactable = true;
             LevelButtons[i].GetComponentInChildren<Text>().enabled = true;

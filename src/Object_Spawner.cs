@@ -109,18 +109,21 @@ public class Object_Spawner : MonoBehaviour
             musicController.instance.list[3].volume=0.2f;
             musicController.instance.list[3].Play();
 
-            //instruction button
             if (PlayerPrefs.GetInt("LoadedLevelNumber") >= 21)
             {
-                help_Btn.SetActive(true);
                 musicController.instance.list[9].Play();
                 musicController.instance.list[10].Play();
             }
-            else
-            {
-                help_Btn.SetActive(false);
-            } 
         }
+        //instruction button
+        if (PlayerPrefs.GetInt("LoadedLevelNumber") >= 21)
+        {
+            help_Btn.SetActive(true);
+        }
+        else
+        {
+            help_Btn.SetActive(false);
+        } 
         // Channel 0 is brought back to 0.5 by menu and Gameover, so it is muted only while a level
         // is being played.
         musicController.instance.list[0].volume = 0;
@@ -1200,12 +1203,12 @@ public class Object_Spawner : MonoBehaviour
     }
     public void skip_Level()
     {
-        // The skip unlocks the next level and charges a fixed 10000 only when this is the furthest
+        // The skip unlocks the next level and charges the price shown only when this is the furthest
         // level reached. Otherwise it does nothing.
         if (PlayerPrefs.GetInt("LoadedLevelNumber") >= PlayerPrefs.GetInt("LevelNumber"))
         {
             PlayerPrefs.SetInt("LevelNumber", (PlayerPrefs.GetInt("LoadedLevelNumber") + 1));
-            PlayerPrefs.SetInt("Total_Earn_Dollar", PlayerPrefs.GetInt("Total_Earn_Dollar") - 10000);
+            PlayerPrefs.SetInt("Total_Earn_Dollar", PlayerPrefs.GetInt("Total_Earn_Dollar") - PlayerPrefs.GetInt("skip_Level_Rupee"));
 
             SceneManager.LoadSceneAsync("level_Screen");
         }

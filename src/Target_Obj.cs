@@ -261,7 +261,7 @@ public class Target_Obj : MonoBehaviour
 			}
 			
 			// RemainArrows_Point keeps its earlier value when more arrows were used than allowed.
-			PlayerPrefs.SetInt("Last_Earn_Dollar", (Object_Spawner.instance.score + Object_Spawner.instance.RemainArrows_Point)); 
+			PlayerPrefs.SetInt("Last_Earn_Dollar", PlayerPrefs.GetInt("Last_Earn_Dollar") + (Object_Spawner.instance.score + Object_Spawner.instance.RemainArrows_Point)); 
 			PlayerPrefs.SetInt("Total_Headshots", PlayerPrefs.GetInt("Total_Headshots") + Object_Spawner.instance.total_Headshot_Counter);
 			PlayerPrefs.SetInt("Score", (PlayerPrefs.GetInt("Score") + (Object_Spawner.instance.score + Object_Spawner.instance.RemainArrows_Point)));
 			Object_Spawner.instance.pauseFlag = true;
@@ -321,7 +321,9 @@ public class Target_Obj : MonoBehaviour
 	{
 		yield return new WaitForSeconds(2);
 		GameObject.Find("Wrong_Bird_Panel").transform.GetChild(0).gameObject.SetActive(false);
+		string reason = Object_Spawner.instance.gameover_Desc_GameoverPanel.text;
 		Object_Spawner.instance.Gameover();
+		Object_Spawner.instance.gameover_Desc_GameoverPanel.text = reason;
 	}
 		//wait for sound
 	IEnumerator sound_wait()

@@ -110,11 +110,6 @@ using UnityEngine.UI;
 				 	arrowForce = 3;
 					GBullet.transform.GetChild(0).gameObject.SetActive(false);
 					GBullet.GetComponent<Rigidbody>().AddForce(dir*arrowForce);
-					// A normal shot that uses the last arrow ends the game at once.
-					if (Object_Spawner.instance.Arrow_Count == Object_Spawner.instance.noOfArrows)
-						{	
-							Object_Spawner.instance.Gameover ();
-						}
 				 }
 				 MoveCamera.instance.bow_Anim.Play("Fire");
 	}

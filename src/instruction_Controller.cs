@@ -162,10 +162,15 @@ public class instruction_Controller : MonoBehaviour
 
 	public void Play ()
 	{
-		// The first instance keeps itself and its canvas alive through the load into
-		// loading_Screen.
-		if (instance == null)
+		// The briefing played keeps itself and its canvas alive through the load into
+		// loading_Screen; an older kept one and its canvas go.
+		if (instance != this)
 		{
+			if (instance != null)
+			{
+				Destroy (instance.canvas);
+				Destroy (instance.gameObject);
+			}
 			instance = this;
 			DontDestroyOnLoad (this.gameObject);
 			DontDestroyOnLoad (canvas);

@@ -25,6 +25,14 @@ public class LevelTests
     }
 
     [Fact]
+    public void Job8_after_level_100_every_level_is_open_and_the_last_highlighted()
+    {
+        Start(("LevelSettings18", 1), ("LevelNumber", 101));
+        Do("click start", "wait 0.1");
+        Assert.True(Button(100).GetComponent<Animator>().enabled && Button(100).GetComponent<Button>().interactable);
+    }
+
+    [Fact]
     public void Job8_a_new_player_sees_level_one_highlighted()
     {
         Start(("LevelSettings18", 1));

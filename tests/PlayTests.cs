@@ -75,14 +75,34 @@ public class PlayTests
     }
 
     [Fact]
+    public void Job21_help_shows_the_briefing_of_the_level_played_after_another()
+    {
+        StartLevel(31);
+        Do("click pause");
+        Spawner.NextLevel();
+        Do("wait 0.1", "click level21", "wait 0.2", "click play", "wait 0.5", "click help");
+        Assert.Equal("Hit 2 Eagle", instruction_Controller.instance.content.GetChild(0).GetChild(0).GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Single(Object.FindObjectsOfType<instruction_Controller>());
+    }
+
+    [Fact]
+    public void Job21_with_sound_off_help_shows_only_from_level_21()
+    {
+        StartLevel(5, ("isMuted", 1));
+        Assert.False(Spawner.help_Btn.activeSelf);
+        StartLevel(21, ("isMuted", 1));
+        Assert.True(Spawner.help_Btn.activeSelf);
+    }
+
+    [Fact]
     public void Job22_the_banner_shows_and_the_game_over_ads_continue_where_their_scripts_say()
     {
         StartLevel(1);
         Assert.Equal("ad: banner", Printed[1]);
         int ads = Printed.FindAll(l => l == "ad: interstitial").Count;
-        for (int shot = 0; shot < 6; shot++) Shoot(new Vector3(0, -11, -25));
+        for (int shot = 0; shot < 6; shot++) { Shoot(new Vector3(0, -11, -25)); Do("wait 1.2"); }
         Assert.True(Spawner.gameOver_Panel.activeSelf);
-        Do("wait 1.1");
+        Do("wait 1.2");
         Assert.Equal(ads + 1, Printed.FindAll(l => l == "ad: interstitial").Count);
         Assert.Equal("play", Engine.CurrentScene);
         Do("click restart", "wait 0");

@@ -21,9 +21,9 @@ static class Session
     }
 
     /// <summary>Starts in the menu, then loads a level as choosing it from level_Screen would.</summary>
-    public static void StartLevel(int level)
+    public static void StartLevel(int level, params (string key, int value)[] saved)
     {
-        Start(("LevelSettings18", 1), ("LevelNumber", 100));
+        Start(saved.Prepend(("LevelNumber", 100)).Prepend(("LevelSettings18", 1)).ToArray());
         Do("click start", "wait 0.1", "click level" + level, "wait 0.2");
         if (level >= 21) Do("click play", "wait 0.2");
         Do("wait 0.3");

@@ -76,6 +76,7 @@ public class ShootTests
         Assert.Equal(message, Spawner.gameover_Desc_GameoverPanel.text);
         Do("wait 2");
         Assert.True(Spawner.gameOver_Panel.activeSelf);
+        Assert.Equal(message, Spawner.gameover_Desc_GameoverPanel.text);
     }
 
     [Fact]
@@ -209,7 +210,7 @@ public class ShootTests
         Assert.True(Spawner.skip_Level_Ok_Btn.interactable);
         Do("click ok", "wait 0");
         Assert.Equal("level_Screen", Engine.CurrentScene);
-        Assert.Equal((2, 2000), (PlayerPrefs.GetInt("LevelNumber"), PlayerPrefs.GetInt("Total_Earn_Dollar")));
+        Assert.Equal((2, 10000), (PlayerPrefs.GetInt("LevelNumber"), PlayerPrefs.GetInt("Total_Earn_Dollar")));
     }
 
     [Fact]
@@ -244,17 +245,31 @@ public class ShootTests
     {
         StartLevel(1);
         PlayerPrefs.SetInt("LevelNumber", 1);
+        PlayerPrefs.SetInt("Last_Earn_Dollar", 50);
         HitBothBirds();
         Assert.True(Spawner.levelComplete_Panel.activeSelf);
         Assert.Equal(2, PlayerPrefs.GetInt("LevelNumber"));
         Assert.Equal(("4 x 10\t\t40", "25", "$ 65"), (Spawner.Remaining_Arrows_Point.text, Spawner.level_Complete_Score.text, Spawner.HighScore.text));
-        Assert.Equal((65, 65, 1), (PlayerPrefs.GetInt("Last_Earn_Dollar"), PlayerPrefs.GetInt("Score"), PlayerPrefs.GetInt("Total_Headshots")));
+        Assert.Equal((115, 65, 1), (PlayerPrefs.GetInt("Last_Earn_Dollar"), PlayerPrefs.GetInt("Score"), PlayerPrefs.GetInt("Total_Headshots")));
         int ads = Printed.Count(l => l == "ad: interstitial");
         Do("wait 2");
         Assert.Equal(4, PlayerPrefs.GetInt("Total_Remain_arrows_Earn"));
         Assert.Equal(ads + 1, Printed.Count(l => l == "ad: interstitial"));
         Do("click next", "wait 0");
         Assert.Equal("level_Screen", Engine.CurrentScene);
+    }
+
+    [Fact]
+    public void Job18_the_last_arrow_on_the_last_bird_completes_the_level_without_game_over()
+    {
+        StartLevel(1);
+        Shoot(Head(Birds()[0]));
+        Do("wait 2");
+        for (int shot = 0; shot < 4; shot++) Shoot(new Vector3(0, -11, -25));
+        Do("wait 1");
+        Shoot(Body(Birds()[0]));
+        Do("wait 4");
+        Assert.True(Spawner.levelComplete_Panel.activeSelf && !Spawner.gameOver_Panel.activeSelf);
     }
 
     [Fact]
