@@ -163,6 +163,12 @@ namespace Host
             board.Add<BoxCollider>(c => c.size = V(10, 10, 1));
             floor.AddComponent<miss_Arrow_Destroyer>();
             board.AddComponent<miss_Arrow_Destroyer>();
+            board.AddComponent<Animation>();
+            board.Add<followPath>(f => f.path_points = Points(Obj("board_path", spawner.world2.transform).transform, V(100, 5, -150), V(100, 5, -130)).Select(p => p.transform).ToArray());
+            var animal = Obj("animal", null, V(-20, -10, -50));
+            animal.tag = "animals";
+            animal.AddComponent<Animation>();
+            animal.Add<followPath>(f => f.path_points = Holder("animal_path", true, V(-20, -10, -50), V(20, -10, -50)).transform.Cast<Transform>().ToArray());
 
             GameObject[] scary = Holder("scary_path", true, V(-60, 40, -150), V(60, 40, -150)).transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
             spawner.Spawn_Bird = Bird("Bird", 3, scary);
@@ -172,7 +178,7 @@ namespace Host
 
             spawner.path_Collection = new[] { Holder("path0", true, V(-30, 10, -100), V(30, 10, -100)), Holder("path1", true, V(-30, 0, -80), V(30, 0, -80)) };
             spawner.spawn_Points = Points(Obj("spawn_points").transform, Enumerable.Range(0, 20)
-                .Select(i => i < 18 ? V(-40 + i % 6 * 16, -10, -60 - i / 6 * 20) : V(i == 18 ? -10 : 10, 15, -80)).ToArray());
+                .Select(i => i < 17 ? V(-40 + i % 6 * 16, -10, -60 - i / 6 * 20) : V(-30 + (i - 17) * 20, 15, -80)).ToArray());
             spawner.Objects_For_56_To_60 = Holder("barrels", false, Enumerable.Range(0, 5).Select(i => V(-20 + i * 10, -5, -70)).ToArray());
             spawner.Spawn_Points_For_56_To_60 = spawner.Objects_For_56_To_60.transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
 

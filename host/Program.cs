@@ -60,11 +60,7 @@ namespace Host
         {
             Selectable target = Object.FindObjectsOfType<Selectable>().LastOrDefault(s => s.name == name && s.enabled);
             if (target == null) Engine.Output("no button: " + name);
-            else if (target.interactable && target is Toggle toggle)
-            {
-                toggle.isOn = !toggle.isOn;
-                toggle.onValueChanged.Invoke(toggle.isOn);
-            }
+            else if (target.interactable && target is Toggle toggle) toggle.isOn = !toggle.isOn;
             else if (target.interactable) ((Button)target).onClick.Invoke();
         }
 

@@ -34,7 +34,9 @@ public class MenuTests
         Do("click setting");
         Assert.False(Menu.blur_panel.activeSelf);
 
-        Do("click music");
+        Do("click setting", "click music");
+        Assert.False(Menu.blur_panel.activeSelf);
+        Assert.True(Menu.anim.GetCurrentAnimatorStateInfo(0).IsName("Main_menu_anim"));
         Assert.Equal((1, Menu.music_off), (PlayerPrefs.GetInt("isMusicMuted"), Menu.music.sprite));
         Assert.True(musicController.instance.list[0].mute);
         Do("click music");

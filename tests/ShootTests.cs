@@ -109,9 +109,10 @@ public class ShootTests
     {
         StartLevel(91);
         GameObject bird = Target(91);
-        float distance = bird.transform.position.magnitude;
+        float distance = bird.transform.position.magnitude, height = bird.transform.position.y;
         Do("wait 0.5");
         Assert.True(bird.transform.position.magnitude < distance);
+        Assert.Equal(height, bird.transform.position.y);
         Shoot(Body(bird));
         Do("wait 0.2");
         Assert.Null(bird.GetComponent<EnemyChase>());
@@ -182,6 +183,10 @@ public class ShootTests
         Do("wait 0.3");
         GameObject stuck = arrowSpawn.instance.GBullet;
         Assert.True(stuck && stuck.GetComponent<Rigidbody>() == null && stuck.transform.root.name == "world2");
+        Vector3 board = Find("board").transform.position, arrow = stuck.transform.position;
+        Do("wait 0.5");
+        Assert.NotEqual(board, Find("board").transform.position);
+        Assert.Equal(Find("board").transform.position - board, stuck.transform.position - arrow);
 
         StartLevel(1);
         Shoot(Find("stand1").transform.position + new Vector3(0, -8, 0));
@@ -295,11 +300,9 @@ public class ShootTests
         }
         Assert.Equal(new[] { 1, 0, 1 }, points.Take(3));
 
-        StartLevel(11);
-        followPath animal = Birds()[0].GetComponent<followPath>();
-        animal.gameObject.tag = "animals";
-        animal.transform.position = animal.path_points[animal.currentPoint].position;
-        Do("wait 0");
+        StartLevel(1);
+        followPath animal = Find("animal").GetComponent<followPath>();
+        Assert.Equal(0, animal.speed);
         Assert.Equal(0, animal.speed);
         Assert.True(animal.GetComponent<Animation>().IsPlaying("Idle") || animal.GetComponent<Animation>().IsPlaying("Eat"));
         Do("wait 3.1");

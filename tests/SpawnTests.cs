@@ -63,6 +63,7 @@ public class SpawnTests
                 GameObject eagle = all.Single(b => b.GetComponent<Target_Obj>().canHit);
                 int Point(GameObject b) => System.Array.FindIndex(Spawner.spawn_Points, p => p.transform.position == b.transform.position);
                 Assert.True(Point(eagle) >= 17);
+                Assert.True(all.Where(b => Point(b) >= 17).All(b => b.transform.position.y > 0));
                 Assert.Equal(17, all.Count(b => Point(b) < 17));
                 Assert.Equal(all.Count(b => Point(b) < 17 && b.name == "Eagle(Clone)"), all.Count(b => b.GetComponent<Target_Obj>().same_Bird));
                 break;

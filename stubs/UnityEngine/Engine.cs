@@ -226,7 +226,7 @@ namespace UnityEngine
             catch (Exception e) { LogException(e is TargetInvocationException t ? t.InnerException : e); }
         }
 
-        static void LogException(Exception e) => Debug.Log(e.ToString());
+        internal static void LogException(Exception e) => Debug.Log(e.ToString());
 
         /// <summary>Sends the phone's focus change to every behaviour that listens for it.</summary>
         public static void Focus(bool hasFocus)

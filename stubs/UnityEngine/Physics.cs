@@ -288,10 +288,11 @@ namespace UnityEngine.AI
             return true;
         }
 
-        /// <summary>Walks straight toward the destination at its speed.</summary>
+        /// <summary>Walks straight toward the destination at its speed, in x and z only: it keeps its own height.</summary>
         internal void Advance(float dt)
         {
-            if (going) transform.position = Vector3.MoveTowards(transform.position, destination, speed * dt);
+            Vector3 from = transform.position;
+            if (going) transform.position = Vector3.MoveTowards(from, new Vector3(destination.x, from.y, destination.z), speed * dt);
         }
     }
 }

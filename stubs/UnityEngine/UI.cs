@@ -13,7 +13,11 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) => listeners.Add(call);
         public void Invoke()
         {
-            foreach (UnityAction call in listeners.ToArray()) call();
+            foreach (UnityAction call in listeners.ToArray())
+            {
+                try { call(); }
+                catch (System.Exception e) { Engine.LogException(e); }
+            }
         }
     }
 
@@ -23,7 +27,11 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T> call) => listeners.Add(call);
         public void Invoke(T value)
         {
-            foreach (UnityAction<T> call in listeners.ToArray()) call(value);
+            foreach (UnityAction<T> call in listeners.ToArray())
+            {
+                try { call(value); }
+                catch (System.Exception e) { Engine.LogException(e); }
+            }
         }
     }
 }
@@ -65,8 +73,20 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
-        public bool isOn;
+        bool on;
         public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
+
+        /// <summary>Setting a new value calls onValueChanged, as the engine does.</summary>
+        public bool isOn
+        {
+            get => on;
+            set
+            {
+                if (on == value) return;
+                on = value;
+                onValueChanged.Invoke(value);
+            }
+        }
     }
 
     public class ScrollRect : Behaviour { }
