@@ -168,7 +168,7 @@ namespace Host
             var animal = Obj("animal", null, V(-20, -10, -50));
             animal.tag = "animals";
             animal.AddComponent<Animation>();
-            animal.Add<followPath>(f => f.path_points = Holder("animal_path", true, V(-20, -10, -50), V(20, -10, -50)).transform.Cast<Transform>().ToArray());
+            animal.Add<followPath>(f => f.path_points = Points(Obj("animal_path").transform, V(-20, -10, -50), V(20, -10, -50)).Select(p => p.transform).ToArray());
 
             GameObject[] scary = Holder("scary_path", true, V(-60, 40, -150), V(60, 40, -150)).transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
             spawner.Spawn_Bird = Bird("Bird", 3, scary);
