@@ -78,7 +78,6 @@ public class PlayTests
     public void Job21_help_shows_the_briefing_of_the_level_played_after_another()
     {
         StartLevel(31);
-        Do("click pause");
         Spawner.NextLevel();
         Do("wait 0.1", "click level21", "wait 0.2", "click play", "wait 0.5", "click help");
         Assert.Equal("Hit 2 Eagle", instruction_Controller.instance.content.GetChild(0).GetChild(0).GetComponent<UnityEngine.UI.Text>().text);
