@@ -206,7 +206,7 @@ namespace Host
             spawner.Spawn_Points_For_81_To_85 = Holder("spawn_81", true, Enumerable.Range(0, 5).Select(i => V(-20 + i * 10, -10, -70)).ToArray());
             spawner.Spawn_Points_For_81_To_85.transform.SetParent(Obj("field_81", active: false).transform);
             spawner.Spawn_Points_For_86_To_90 = Enumerable.Range(0, 3).Select(j => Holder("group_86_" + j, true, V(-22 + j * 20, -10, -70), V(-18 + j * 20, -10, -70))).ToArray();
-            spawner.Spawn_Points_For_91_To_95 = Holder("spawn_91", true, V(-20, -10, -90), V(0, -10, -90), V(20, -10, -90));
+            spawner.Spawn_Points_For_91_To_95 = Holder("spawn_91", true, V(-20, -10, -90), V(0, -10, -90), V(20, -10, -90), V(0, -10, -110));
             spawner.level_barrel = Obj("level_barrel", active: false);
             spawner.Spawn_Points_For_96_To_100 = Holder("spawn_96", true, V(-40, 10, -120), V(40, 10, -120), V(-40, 30, -100), V(40, 30, -100));
             spawner.target_Points_For_96_To_100 = Holder("targets_96", true, Enumerable.Range(0, 7).Select(i => V(-30 + i * 10, i % 3 * 10, -80 - i % 2 * 40)).ToArray());

@@ -19,7 +19,7 @@ public class BannerAdScript : MonoBehaviour
     {
         if (instance != null)
         {
-            ShowBanner();
+            instance.ShowBanner();
             Destroy(gameObject);
         }
         else

@@ -98,9 +98,9 @@ public class MoveCamera : MonoBehaviour
                 {
                     if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject())
                     {
-                        // Input.GetTouch(0) throws when there are no touches, so this check
-                        // depends on an active touch.
-                        if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+                        // Input.GetTouch(0) throws when there are no touches, so a mouse without a
+                        // touch skips this check.
+                        if (Input.touchCount == 0 || !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
                         {
                             mouseOrigin = Input.mousePosition;
                             bow_Anim.Play("Pull");
@@ -140,7 +140,7 @@ public class MoveCamera : MonoBehaviour
                         {
                             cam.fieldOfView = Mathf.Lerp(cam.fieldOfView, 45, Time.deltaTime * 10);
                         }
-                    if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+                    if (Input.touchCount == 0 || !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
                     {
                         shoot = true;
                         Vector3 pos = Input.mousePosition;
@@ -169,9 +169,9 @@ public class MoveCamera : MonoBehaviour
                             if (hit.collider.tag == "bird")
                             {
                                 arrowSpawn.instance.miniMap_Cam.transform.LookAt(hit.point);
-                                // Puts the close-up camera along the view direction, 10 units
-                                // short of the hit distance.
-                                arrowSpawn.instance.miniMap_Cam.transform.position = Camera.main.transform.forward * (hit.distance - 10);
+                                // Puts the close-up camera along the view direction from the main
+                                // camera, 10 units short of the hit distance.
+                                arrowSpawn.instance.miniMap_Cam.transform.position = Camera.main.transform.position + Camera.main.transform.forward * (hit.distance - 10);
                                 arrowSpawn.instance.miniMap_On();
                             }
                             else

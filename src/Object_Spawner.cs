@@ -159,6 +159,7 @@ public class Object_Spawner : MonoBehaviour
                     float spawn_standPos_Z = 0;
                     if (PlayerPrefs.GetInt("LoadedLevelNumber") >= 11)
                     {
+                        ranVal = Random.Range(0, val.Length);
                         spawn_standPos_Z = Spawn_Stand.transform.position.z + val[ranVal];
                     }
                     else
@@ -649,7 +650,7 @@ public class Object_Spawner : MonoBehaviour
                 else
                 {
                     int l = Random.Range(0, birdval.Count);
-                    GameObject hero = Instantiate(bird_Collection[birdval[l]], spawn_Points[uniqueNumbers_up[i]].transform.position, bird_Collection[l].transform.rotation) as GameObject;
+                    GameObject hero = Instantiate(bird_Collection[birdval[l]], spawn_Points[uniqueNumbers_up[i]].transform.position, bird_Collection[birdval[l]].transform.rotation) as GameObject;
                 }
             }
 
@@ -913,6 +914,11 @@ public class Object_Spawner : MonoBehaviour
 
                 else
                 {
+                    // With every kind's quota spent no bird is left to fill the remaining spots.
+                    if (birdval.Count == 0)
+                    {
+                        break;
+                    }
                     int l = Random.Range(0, birdval.Count);
                     bird = Instantiate(bird_Collection[birdval[l]], Spawn_Points_For_91_To_95.transform.GetChild(i).position, bird_Collection[0].transform.rotation) as GameObject;
 
@@ -933,9 +939,9 @@ public class Object_Spawner : MonoBehaviour
         }
     }
     /// <summary>
-    /// This spawns 40 birds at half-second intervals, each at one of the first four spawn children.
-    /// Each bird gets a 7-step route through random target points at a speed from 10 to 14, since
-    /// the int upper bound is excluded.
+    /// This spawns up to 40 birds at half-second intervals, each at one of the first four spawn
+    /// children. Each bird gets a 7-step route through random target points at a speed from 10 to
+    /// 14, since the int upper bound is excluded.
     /// </summary>
     IEnumerator level_96_To_100_Spawing()
     {
@@ -973,7 +979,7 @@ public class Object_Spawner : MonoBehaviour
             else if (raven != 0)
             {
                 raven--;
-                bird = Instantiate(bird_Collection[0], Spawn_Points_For_96_To_100.transform.GetChild(Random.Range(0, 4)).position, bird_Collection[1].transform.rotation) as GameObject;
+                bird = Instantiate(bird_Collection[0], Spawn_Points_For_96_To_100.transform.GetChild(Random.Range(0, 4)).position, bird_Collection[0].transform.rotation) as GameObject;
                 bird.GetComponent<Target_Obj>().canHit = true;
                 if (raven == 0)
                 {
@@ -983,8 +989,13 @@ public class Object_Spawner : MonoBehaviour
             else
             {
                 // Once the named quotas are spent, index 1 is removed before each random pick, so
-                // leftover birds are drawn from whatever indices remain in birdval.
+                // leftover birds are drawn from whatever indices remain in birdval; with none left
+                // the waves end.
                 birdval.Remove(1);
+                if (birdval.Count == 0)
+                {
+                    yield break;
+                }
                 int l = Random.Range(0, birdval.Count);
                 bird = Instantiate(bird_Collection[birdval[l]], Spawn_Points_For_96_To_100.transform.GetChild(Random.Range(0, 4)).position, bird_Collection[0].transform.rotation) as GameObject;
 

@@ -117,14 +117,12 @@ public class Target_Obj : MonoBehaviour
 						}
 					else if(collisionPoint.thisCollider.GetType()== typeof(SphereCollider) || collisionPoint.thisCollider.GetType()== typeof(BoxCollider))
 					{
-						// Counted for every headshot contact, before the j latch, so one arrow may
-						// count more than once.
-						Object_Spawner.instance.total_Headshot_Counter++;
 							c.transform.parent = collisionPoint.thisCollider.gameObject.transform;
 							if (j == 0)
 							{
 								j = 1;
 								i = 1;
+								Object_Spawner.instance.total_Headshot_Counter++;
 								//after effects
 								Time.timeScale = 0.3f;
 								StartCoroutine(sound_wait());

@@ -73,9 +73,8 @@ using UnityEngine.UI;
 				 birdStopVal = 1;
 				 musicController.instance.Sound_Play(7); 
 				 GBullet = (GameObject)Instantiate (bullet, Camera.main.transform.position, Camera.main.transform.rotation);
-				 // The force uses the hit position as a direction vector, not the vector from
-				 // camera to target.
-				 Vector3 dir = hit.point;
+				 // The force points from the camera, where the arrow starts, to the hit point.
+				 Vector3 dir = hit.point - Camera.main.transform.position;
 				//spectacular slow motion effect with camera
 				 if(MoveCamera.instance.endTime - MoveCamera.instance.startTime >= 0.7f)
 				{

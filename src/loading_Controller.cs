@@ -55,7 +55,7 @@ public class loading_Controller : MonoBehaviour
 			// While activation is held, loading stops at 0.9, so dividing by 0.9 maps it to
 			// 0–100%.
 			float progress = Mathf.Clamp01 (ao.progress / .9f);
-			loadVal.text = (progress * 100).ToString ("####") + "%";
+			loadVal.text = (progress * 100).ToString ("0") + "%";
 			// Activation is only released once loading has reached 0.9.
 			if (ao.progress == 0.9f)
 			{

@@ -41,6 +41,11 @@ public class PlayTests
         View.rotation = Quaternion.LookRotation(new Vector3(0, 10, -100) - View.position);
         Do("wait 0");
         Assert.False(arrowSpawn.instance.minimap.activeSelf);
+
+        View.position = new Vector3(0, 0, -20);
+        View.rotation = Quaternion.LookRotation(bird - View.position);
+        Do("wait 0");
+        Assert.Equal(10, Vector3.Distance(arrowSpawn.instance.miniMap_Cam.transform.position, MoveCamera.instance.hit.point), 3);
     }
 
     [Fact]
@@ -72,6 +77,12 @@ public class PlayTests
         Do("click close");
         Assert.True(!briefing.canvas.activeSelf && Spawner.canvas.activeSelf && !Spawner.pauseFlag);
         Assert.InRange(Camera.main.fieldOfView, 50, 51);
+
+        Do("touch 640 360", "click help", "release", "click close", "wait 0.2");
+        Assert.Empty(Thrown);
+        View.rotation = Quaternion.LookRotation(Birds()[0].transform.GetChild(0).position - View.position);
+        Do("wait 0");
+        Assert.True(arrowSpawn.instance.minimap.activeSelf);
     }
 
     [Fact]

@@ -25,6 +25,11 @@ public class ShootTests
         Do("wait 1");
         Assert.False(arrow);
         Assert.Equal(55, Camera.main.fieldOfView, 0);
+
+        Camera.main.transform.position = new Vector3(10, 0, 0);
+        Shoot(Body(Birds()[0]));
+        Do("wait 1");
+        Assert.Equal("1 / 2", Spawner.birds.text);
     }
 
     [Fact]

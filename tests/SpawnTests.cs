@@ -105,5 +105,17 @@ public class SpawnTests
                 Assert.Equal(4, Hittable);
                 break;
         }
+        Assert.Empty(Thrown);
+    }
+
+    // Job 12: in 96-100, once every flying kind has a quota and all are spent, the waves end without an error.
+    [Fact]
+    public void Job12_the_waves_end_when_no_kind_is_left_to_fill_them()
+    {
+        StartLevel(96, button => button.reven = 1);
+        Do("wait 3.5");
+        Assert.Equal(5, Birds().Length);
+        Assert.Equal(5, Hittable);
+        Assert.Empty(Thrown);
     }
 }
