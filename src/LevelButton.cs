@@ -58,7 +58,7 @@ public class LevelButton : MonoBehaviour
         musicController.instance.button_click();
         // The level number comes from the child Text, which must be a plain integer. Otherwise
         // int.Parse throws before anything is saved.
-        PlayerPrefs.SetInt("LoadedLevelNumber", int.Parse(((string)GetComponentInChildren<Text>().text)));
+        PlayerPrefs.SetInt("LoadedLevelNumber", int.Parse(GetComponentInChildren<Text>().text));
 
         PlayerPrefs.SetInt("TotalBirds", total_Birds);
         PlayerPrefs.SetInt("TotalArrows",total_Arrows);

@@ -178,13 +178,13 @@ public class Object_Spawner : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt("LoadedLevelNumber") <= 10)
                     {
-                        GameObject bird = Instantiate(Spawn_Bird, new Vector3(stand.transform.GetChild(2).position.x + UpXpos, stand.transform.GetChild(2).position.y, stand.transform.GetChild(2).transform.position.z), Spawn_Bird.transform.rotation) as GameObject;
+                        GameObject bird = Instantiate(Spawn_Bird, new Vector3(stand.transform.GetChild(2).position.x + UpXpos, stand.transform.GetChild(2).position.y, stand.transform.GetChild(2).transform.position.z), Spawn_Bird.transform.rotation);
                         bird.name = "bird" + bCount;
                         bird.GetComponent<Animation>().Play("Idle");
                     }
                     else if (PlayerPrefs.GetInt("LoadedLevelNumber") >= 11 && PlayerPrefs.GetInt("LoadedLevelNumber") <= 15)
                     {
-                        GameObject bird = Instantiate(Spawn_Bird, new Vector3(stand.transform.GetChild(2).position.x + UpXpos, stand.transform.GetChild(2).position.y, stand.transform.GetChild(2).transform.position.z), Spawn_Bird.transform.rotation) as GameObject;
+                        GameObject bird = Instantiate(Spawn_Bird, new Vector3(stand.transform.GetChild(2).position.x + UpXpos, stand.transform.GetChild(2).position.y, stand.transform.GetChild(2).transform.position.z), Spawn_Bird.transform.rotation);
                         bird.name = "bird" + bCount;
                         bird.AddComponent<followPath>();
                         bird.GetComponent<followPath>().path_points = new Transform[2];
@@ -205,13 +205,13 @@ public class Object_Spawner : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt("LoadedLevelNumber") <= 10)
                     {
-                        GameObject bird = Instantiate(Spawn_Bird, new Vector3(stand.transform.GetChild(2).position.x + DownXpos, stand.transform.GetChild(1).position.y, stand.transform.GetChild(1).transform.position.z), Spawn_Bird.transform.rotation) as GameObject;
+                        GameObject bird = Instantiate(Spawn_Bird, new Vector3(stand.transform.GetChild(2).position.x + DownXpos, stand.transform.GetChild(1).position.y, stand.transform.GetChild(1).transform.position.z), Spawn_Bird.transform.rotation);
                         bird.name = "bird" + bCount;
                         bird.GetComponent<Animation>().Play("Idle");
                     }
                     else if (PlayerPrefs.GetInt("LoadedLevelNumber") >= 11 && PlayerPrefs.GetInt("LoadedLevelNumber") <= 15)
                     {
-                        GameObject bird = Instantiate(Spawn_Bird, new Vector3(stand.transform.GetChild(2).position.x + DownXpos, stand.transform.GetChild(1).position.y, stand.transform.GetChild(1).transform.position.z), Spawn_Bird.transform.rotation) as GameObject;
+                        GameObject bird = Instantiate(Spawn_Bird, new Vector3(stand.transform.GetChild(2).position.x + DownXpos, stand.transform.GetChild(1).position.y, stand.transform.GetChild(1).transform.position.z), Spawn_Bird.transform.rotation);
                         bird.name = "bird" + bCount;
                         bird.AddComponent<followPath>();
                         bird.GetComponent<followPath>().path_points = new Transform[2];
@@ -267,7 +267,7 @@ public class Object_Spawner : MonoBehaviour
                     path_point_0 = path_Collection[b].transform.GetChild(b).position;
                 }
 
-                GameObject bird = Instantiate(Spawn_Bird, new Vector3(path_point_0.x, path_point_0.y, path_point_0.z), Spawn_Bird.transform.rotation) as GameObject;
+                GameObject bird = Instantiate(Spawn_Bird, new Vector3(path_point_0.x, path_point_0.y, path_point_0.z), Spawn_Bird.transform.rotation);
                 bird.name = "bird" + u;
                 bird.GetComponent<Animation>().Play("Fly");
                 bird.AddComponent<followPath>();
@@ -295,7 +295,7 @@ public class Object_Spawner : MonoBehaviour
 
                 }
 
-                GameObject bird = Instantiate(Spawn_Bird, new Vector3(path_point_1.x, path_point_1.y, path_point_1.z), Spawn_Bird.transform.rotation) as GameObject;
+                GameObject bird = Instantiate(Spawn_Bird, new Vector3(path_point_1.x, path_point_1.y, path_point_1.z), Spawn_Bird.transform.rotation);
                 bird.name = "bird" + d;
                 bird.GetComponent<Animation>().Play("Fly");
                 bird.AddComponent<followPath>();
@@ -341,7 +341,7 @@ public class Object_Spawner : MonoBehaviour
                 // the saved key is renamed.
                 if (eagle != 0)
                 {
-                    GameObject hero = Instantiate(bird_Collection[3], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[3].transform.rotation) as GameObject;
+                    GameObject hero = Instantiate(bird_Collection[3], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[3].transform.rotation);
                     hero.GetComponent<Target_Obj>().canHit = true;
                     eagle--;
                     if (eagle == 0)
@@ -351,7 +351,7 @@ public class Object_Spawner : MonoBehaviour
                 }
                 else if (stork != 0)
                 {
-                    GameObject hero = Instantiate(bird_Collection[2], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[2].transform.rotation) as GameObject;
+                    GameObject hero = Instantiate(bird_Collection[2], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[2].transform.rotation);
                     hero.GetComponent<Target_Obj>().canHit = true;
                     stork--;
                     if (stork == 0)
@@ -361,7 +361,7 @@ public class Object_Spawner : MonoBehaviour
                 }
                 else if (rooster != 0)
                 {
-                    GameObject hero = Instantiate(bird_Collection[1], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[1].transform.rotation) as GameObject;
+                    GameObject hero = Instantiate(bird_Collection[1], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[1].transform.rotation);
                     hero.GetComponent<Target_Obj>().canHit = true;
                     rooster--;
                     if (rooster == 0)
@@ -371,7 +371,7 @@ public class Object_Spawner : MonoBehaviour
                 }
                 else if (raven != 0)
                 {
-                    GameObject hero = Instantiate(bird_Collection[0], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[0].transform.rotation) as GameObject;
+                    GameObject hero = Instantiate(bird_Collection[0], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[0].transform.rotation);
                     hero.GetComponent<Target_Obj>().canHit = true;
                     raven--;
                     if (raven == 0)
@@ -381,7 +381,7 @@ public class Object_Spawner : MonoBehaviour
                 }
                 else if (yellow != 0)
                 {
-                    GameObject hero = Instantiate(bird_Collection[4], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[4].transform.rotation) as GameObject;
+                    GameObject hero = Instantiate(bird_Collection[4], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[4].transform.rotation);
                     hero.GetComponent<Target_Obj>().canHit = true;
                     yellow--;
                     if (yellow == 0)
@@ -393,7 +393,7 @@ public class Object_Spawner : MonoBehaviour
                 else
                 {
                     int l = Random.Range(0, birdval.Count);
-                    GameObject hero = Instantiate(bird_Collection[birdval[l]], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[birdval[l]].transform.rotation) as GameObject;
+                    GameObject hero = Instantiate(bird_Collection[birdval[l]], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[birdval[l]].transform.rotation);
                 }
             }
         }
@@ -450,7 +450,7 @@ public class Object_Spawner : MonoBehaviour
 
                     }
 
-                    bird = Instantiate(bird_Collection[3], spawn_Points[posVal].transform.position, bird_Collection[3].transform.rotation) as GameObject;
+                    bird = Instantiate(bird_Collection[3], spawn_Points[posVal].transform.position, bird_Collection[3].transform.rotation);
                     bird.GetComponent<Animation>().Play(bird_State);
                     bird.GetComponent<Target_Obj>().canHit = true;
                     bird.AddComponent<followPath>();
@@ -481,7 +481,7 @@ public class Object_Spawner : MonoBehaviour
 
 
                     }
-                    GameObject bird = Instantiate(bird_Collection[2], spawn_Points[posVal].transform.position, bird_Collection[2].transform.rotation) as GameObject;
+                    GameObject bird = Instantiate(bird_Collection[2], spawn_Points[posVal].transform.position, bird_Collection[2].transform.rotation);
                     bird.GetComponent<Animation>().Play(bird_State);
                     if (_isPath)
                     {
@@ -529,7 +529,7 @@ public class Object_Spawner : MonoBehaviour
                         bird_State = "Running";
                         bird_Move_Speed = 15;
                     }
-                    GameObject bird = Instantiate(bird_Collection[1], spawn_Points[posVal].transform.position, bird_Collection[1].transform.rotation) as GameObject;
+                    GameObject bird = Instantiate(bird_Collection[1], spawn_Points[posVal].transform.position, bird_Collection[1].transform.rotation);
                     bird.GetComponent<Animation>().Play(bird_State);
                     if (_isPath)
                     {
@@ -547,7 +547,7 @@ public class Object_Spawner : MonoBehaviour
                 else
                 {
                     int l = Random.Range(0, birdval.Count);
-                    GameObject hero = Instantiate(bird_Collection[birdval[l]], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[birdval[l]].transform.rotation) as GameObject;
+                    GameObject hero = Instantiate(bird_Collection[birdval[l]], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[birdval[l]].transform.rotation);
                 }
             }
         }
@@ -598,7 +598,7 @@ public class Object_Spawner : MonoBehaviour
             {
                 if (eagle != 0)
                 {
-                    bird_Obj = Instantiate(bird_Collection[3], spawn_Points[uniqueNumbers_up[i]].transform.position, bird_Collection[3].transform.rotation) as GameObject;
+                    bird_Obj = Instantiate(bird_Collection[3], spawn_Points[uniqueNumbers_up[i]].transform.position, bird_Collection[3].transform.rotation);
                     bird_Obj.GetComponent<Target_Obj>().canHit = true;
                     eagle--;
                     if (eagle == 0)
@@ -608,7 +608,7 @@ public class Object_Spawner : MonoBehaviour
                 }
                 else if (stork != 0)
                 {
-                    bird_Obj = Instantiate(bird_Collection[2], spawn_Points[uniqueNumbers_up[i]].transform.position, bird_Collection[2].transform.rotation) as GameObject;
+                    bird_Obj = Instantiate(bird_Collection[2], spawn_Points[uniqueNumbers_up[i]].transform.position, bird_Collection[2].transform.rotation);
                     bird_Obj.GetComponent<Target_Obj>().canHit = true;
                     stork--;
                     if (stork == 0)
@@ -618,7 +618,7 @@ public class Object_Spawner : MonoBehaviour
                 }
                 else if (rooster != 0)
                 {
-                    bird_Obj = Instantiate(bird_Collection[1], spawn_Points[uniqueNumbers_up[i]].transform.position, bird_Collection[1].transform.rotation) as GameObject;
+                    bird_Obj = Instantiate(bird_Collection[1], spawn_Points[uniqueNumbers_up[i]].transform.position, bird_Collection[1].transform.rotation);
                     bird_Obj.GetComponent<Target_Obj>().canHit = true;
                     rooster--;
                     if (rooster == 0)
@@ -628,7 +628,7 @@ public class Object_Spawner : MonoBehaviour
                 }
                 else if (raven != 0)
                 {
-                    bird_Obj = Instantiate(bird_Collection[0], spawn_Points[uniqueNumbers_up[i]].transform.position, bird_Collection[0].transform.rotation) as GameObject;
+                    bird_Obj = Instantiate(bird_Collection[0], spawn_Points[uniqueNumbers_up[i]].transform.position, bird_Collection[0].transform.rotation);
                     bird_Obj.GetComponent<Target_Obj>().canHit = true;
                     raven--;
                     if (raven == 0)
@@ -638,7 +638,7 @@ public class Object_Spawner : MonoBehaviour
                 }
                 else if (yellow != 0)
                 {
-                    bird_Obj = Instantiate(bird_Collection[4], spawn_Points[uniqueNumbers_up[i]].transform.position, bird_Collection[4].transform.rotation) as GameObject;
+                    bird_Obj = Instantiate(bird_Collection[4], spawn_Points[uniqueNumbers_up[i]].transform.position, bird_Collection[4].transform.rotation);
                     bird_Obj.GetComponent<Target_Obj>().canHit = true;
                     yellow--;
                     if (yellow == 0)
@@ -650,7 +650,7 @@ public class Object_Spawner : MonoBehaviour
                 else
                 {
                     int l = Random.Range(0, birdval.Count);
-                    GameObject hero = Instantiate(bird_Collection[birdval[l]], spawn_Points[uniqueNumbers_up[i]].transform.position, bird_Collection[birdval[l]].transform.rotation) as GameObject;
+                    GameObject hero = Instantiate(bird_Collection[birdval[l]], spawn_Points[uniqueNumbers_up[i]].transform.position, bird_Collection[birdval[l]].transform.rotation);
                 }
             }
 
@@ -659,7 +659,7 @@ public class Object_Spawner : MonoBehaviour
             for (int i = 0; i < DownPosList.Count; i++)
             {
                 int randBird = Random.Range(0, bird_Collection.Length);
-                GameObject hero = Instantiate(bird_Collection[randBird], spawn_Points[DownPosList[i]].transform.position, bird_Collection[randBird].transform.rotation) as GameObject;
+                GameObject hero = Instantiate(bird_Collection[randBird], spawn_Points[DownPosList[i]].transform.position, bird_Collection[randBird].transform.rotation);
                 // The comparison is against bird_Obj, which holds only the most recent quota bird.
                 // Instantiated objects are named after their prefab with "(Clone)" added, so this
                 // matches birds made from the same prefab.
@@ -680,31 +680,31 @@ public class Object_Spawner : MonoBehaviour
             {
                 if (eagle != 0)
                 {
-                    GameObject bird = Instantiate(bird_Collection[3], Spawn_Points_For_56_To_60[i].transform.position, bird_Collection[3].transform.rotation) as GameObject;
+                    GameObject bird = Instantiate(bird_Collection[3], Spawn_Points_For_56_To_60[i].transform.position, bird_Collection[3].transform.rotation);
                     bird.transform.SetParent(Spawn_Points_For_56_To_60[i].transform);
                     eagle--;
                 }
                 else if (stork != 0)
                 {
-                    GameObject bird = Instantiate(bird_Collection[2], Spawn_Points_For_56_To_60[i].transform.position, bird_Collection[2].transform.rotation) as GameObject;
+                    GameObject bird = Instantiate(bird_Collection[2], Spawn_Points_For_56_To_60[i].transform.position, bird_Collection[2].transform.rotation);
                     bird.transform.SetParent(Spawn_Points_For_56_To_60[i].transform);
                     stork--;
                 }
                 else if (rooster != 0)
                 {
-                    GameObject bird = Instantiate(bird_Collection[1], Spawn_Points_For_56_To_60[i].transform.position, bird_Collection[1].transform.rotation) as GameObject;
+                    GameObject bird = Instantiate(bird_Collection[1], Spawn_Points_For_56_To_60[i].transform.position, bird_Collection[1].transform.rotation);
                     bird.transform.SetParent(Spawn_Points_For_56_To_60[i].transform);
                     rooster--;
                 }
                 else if (raven != 0)
                 {
-                    GameObject bird = Instantiate(bird_Collection[0], Spawn_Points_For_56_To_60[i].transform.position, bird_Collection[0].transform.rotation) as GameObject;
+                    GameObject bird = Instantiate(bird_Collection[0], Spawn_Points_For_56_To_60[i].transform.position, bird_Collection[0].transform.rotation);
                     bird.transform.SetParent(Spawn_Points_For_56_To_60[i].transform);
                     raven--;
                 }
                 else if (yellow != 0)
                 {
-                    GameObject bird = Instantiate(bird_Collection[4], Spawn_Points_For_56_To_60[i].transform.position, bird_Collection[4].transform.rotation) as GameObject;
+                    GameObject bird = Instantiate(bird_Collection[4], Spawn_Points_For_56_To_60[i].transform.position, bird_Collection[4].transform.rotation);
                     bird.transform.SetParent(Spawn_Points_For_56_To_60[i].transform);
                     yellow--;
                 }
@@ -749,7 +749,7 @@ public class Object_Spawner : MonoBehaviour
             // animation carries them. Random.Range(0, 4) never picks index 4, the yellow bird.
             for (int i = 0; i < 5; i++)
             {
-                GameObject bird = Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_61_To_65.transform.GetChild(i).position, bird_Collection[0].transform.rotation) as GameObject;
+                GameObject bird = Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_61_To_65.transform.GetChild(i).position, bird_Collection[0].transform.rotation);
                 GameObject bird_parent = new GameObject();
                 bird_parent.transform.parent = Animation_61_To_75[1].transform.GetChild(5).transform;
                 bird.transform.SetParent(bird_parent.transform);
@@ -783,7 +783,7 @@ public class Object_Spawner : MonoBehaviour
             }
             for (int i = 0; i < 5; i++)
             {
-                GameObject bird = Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_61_To_65.transform.GetChild(i).position, bird_Collection[0].transform.rotation) as GameObject;
+                GameObject bird = Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_61_To_65.transform.GetChild(i).position, bird_Collection[0].transform.rotation);
                 GameObject bird_parent = new GameObject();
                 bird_parent.transform.parent = Animation_61_To_75[1].transform;
                 bird.transform.SetParent(bird_parent.transform);
@@ -819,7 +819,7 @@ public class Object_Spawner : MonoBehaviour
             // This level range needs at least four entries in Spawn_Points_For_71_To_75.
             for (int i = 0; i < 4; i++)
             {
-                GameObject bird = Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_71_To_75[i].transform.position, bird_Collection[0].transform.rotation) as GameObject;
+                GameObject bird = Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_71_To_75[i].transform.position, bird_Collection[0].transform.rotation);
                 bird.transform.SetParent(Spawn_Points_For_71_To_75[i].transform);
 
             }
@@ -838,7 +838,7 @@ public class Object_Spawner : MonoBehaviour
             // door and child 1 is where its bird appears.
             for (int i = 0; i < PlayerPrefs.GetInt("TotalBirds"); i++)
             {
-                GameObject bird = Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_76_To_80.transform.GetChild(i).transform.GetChild(1).position, bird_Collection[0].transform.rotation) as GameObject;
+                GameObject bird = Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_76_To_80.transform.GetChild(i).transform.GetChild(1).position, bird_Collection[0].transform.rotation);
                 bird.transform.SetParent(Spawn_Points_For_76_To_80.transform.GetChild(i).transform);
             }
             StartCoroutine(anim_Play());
@@ -849,7 +849,7 @@ public class Object_Spawner : MonoBehaviour
             Spawn_Points_For_81_To_85.transform.parent.gameObject.SetActive(true);
             for (int i = 0; i < PlayerPrefs.GetInt("TotalBirds"); i++)
             {
-                GameObject bird = Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_81_To_85.transform.GetChild(i).position, bird_Collection[0].transform.rotation) as GameObject;
+                GameObject bird = Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_81_To_85.transform.GetChild(i).position, bird_Collection[0].transform.rotation);
             }
 
         }
@@ -862,7 +862,7 @@ public class Object_Spawner : MonoBehaviour
             {
                 for (int i = 0; i < Spawn_Points_For_86_To_90[j].transform.childCount; i++)
                 {
-                    GameObject bird = Instantiate(bird_Collection[(Random.Range(0, 4))], Spawn_Points_For_86_To_90[j].transform.GetChild(i).transform.position, bird_Collection[0].transform.rotation) as GameObject;
+                    GameObject bird = Instantiate(bird_Collection[(Random.Range(0, 4))], Spawn_Points_For_86_To_90[j].transform.GetChild(i).transform.position, bird_Collection[0].transform.rotation);
                 }
             }
         }
@@ -881,7 +881,7 @@ public class Object_Spawner : MonoBehaviour
             {
                 if (eagle != 0)
                 {
-                    bird = Instantiate(bird_Collection[3], Spawn_Points_For_91_To_95.transform.GetChild(i).position, bird_Collection[3].transform.rotation) as GameObject;
+                    bird = Instantiate(bird_Collection[3], Spawn_Points_For_91_To_95.transform.GetChild(i).position, bird_Collection[3].transform.rotation);
                     bird.GetComponent<Target_Obj>().canHit = true;
                     bird.transform.localScale = new Vector3(4f, 4f, 4f);
                     eagle--;
@@ -892,7 +892,7 @@ public class Object_Spawner : MonoBehaviour
                 }
                 else if (stork != 0)
                 {
-                    bird = Instantiate(bird_Collection[2], Spawn_Points_For_91_To_95.transform.GetChild(i).position, bird_Collection[2].transform.rotation) as GameObject;
+                    bird = Instantiate(bird_Collection[2], Spawn_Points_For_91_To_95.transform.GetChild(i).position, bird_Collection[2].transform.rotation);
                     bird.GetComponent<Target_Obj>().canHit = true;
                     stork--;
                     if (stork == 0)
@@ -902,7 +902,7 @@ public class Object_Spawner : MonoBehaviour
                 }
                 else if (rooster != 0)
                 {
-                    bird = Instantiate(bird_Collection[1], Spawn_Points_For_91_To_95.transform.GetChild(i).position, bird_Collection[1].transform.rotation) as GameObject;
+                    bird = Instantiate(bird_Collection[1], Spawn_Points_For_91_To_95.transform.GetChild(i).position, bird_Collection[1].transform.rotation);
                     bird.GetComponent<Target_Obj>().canHit = true;
                     rooster--;
                     if (rooster == 0)
@@ -920,7 +920,7 @@ public class Object_Spawner : MonoBehaviour
                         break;
                     }
                     int l = Random.Range(0, birdval.Count);
-                    bird = Instantiate(bird_Collection[birdval[l]], Spawn_Points_For_91_To_95.transform.GetChild(i).position, bird_Collection[0].transform.rotation) as GameObject;
+                    bird = Instantiate(bird_Collection[birdval[l]], Spawn_Points_For_91_To_95.transform.GetChild(i).position, bird_Collection[0].transform.rotation);
 
                 }
                 // Every bird in levels 91 to 95 has its chase behaviour and NavMeshAgent enabled,
@@ -957,7 +957,7 @@ public class Object_Spawner : MonoBehaviour
 
             if (eagle != 0)
             {
-                bird = Instantiate(bird_Collection[3], Spawn_Points_For_96_To_100.transform.GetChild(Random.Range(0, 4)).position, bird_Collection[3].transform.rotation) as GameObject;
+                bird = Instantiate(bird_Collection[3], Spawn_Points_For_96_To_100.transform.GetChild(Random.Range(0, 4)).position, bird_Collection[3].transform.rotation);
                 bird.GetComponent<Target_Obj>().canHit = true;
                 eagle--;
                 if (eagle == 0)
@@ -968,7 +968,7 @@ public class Object_Spawner : MonoBehaviour
             else if (stork != 0)
             {
                 stork--;
-                bird = Instantiate(bird_Collection[2], Spawn_Points_For_96_To_100.transform.GetChild(Random.Range(0, 4)).position, bird_Collection[2].transform.rotation) as GameObject;
+                bird = Instantiate(bird_Collection[2], Spawn_Points_For_96_To_100.transform.GetChild(Random.Range(0, 4)).position, bird_Collection[2].transform.rotation);
                 bird.GetComponent<Target_Obj>().canHit = true;
                 if (stork == 0)
                 {
@@ -979,7 +979,7 @@ public class Object_Spawner : MonoBehaviour
             else if (raven != 0)
             {
                 raven--;
-                bird = Instantiate(bird_Collection[0], Spawn_Points_For_96_To_100.transform.GetChild(Random.Range(0, 4)).position, bird_Collection[0].transform.rotation) as GameObject;
+                bird = Instantiate(bird_Collection[0], Spawn_Points_For_96_To_100.transform.GetChild(Random.Range(0, 4)).position, bird_Collection[0].transform.rotation);
                 bird.GetComponent<Target_Obj>().canHit = true;
                 if (raven == 0)
                 {
@@ -997,7 +997,7 @@ public class Object_Spawner : MonoBehaviour
                     yield break;
                 }
                 int l = Random.Range(0, birdval.Count);
-                bird = Instantiate(bird_Collection[birdval[l]], Spawn_Points_For_96_To_100.transform.GetChild(Random.Range(0, 4)).position, bird_Collection[0].transform.rotation) as GameObject;
+                bird = Instantiate(bird_Collection[birdval[l]], Spawn_Points_For_96_To_100.transform.GetChild(Random.Range(0, 4)).position, bird_Collection[0].transform.rotation);
 
             }
             bird.AddComponent<followPath>();

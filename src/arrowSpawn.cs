@@ -72,7 +72,7 @@ using UnityEngine.UI;
 				 Object_Spawner.instance.arrows.text = Object_Spawner.instance.Arrow_Count + " / " +Object_Spawner.instance.noOfArrows;
 				 birdStopVal = 1;
 				 musicController.instance.Sound_Play(7); 
-				 GBullet = (GameObject)Instantiate (bullet, Camera.main.transform.position, Camera.main.transform.rotation);
+				 GBullet = Instantiate (bullet, Camera.main.transform.position, Camera.main.transform.rotation);
 				 // The force points from the camera, where the arrow starts, to the hit point.
 				 Vector3 dir = hit.point - Camera.main.transform.position;
 				//spectacular slow motion effect with camera

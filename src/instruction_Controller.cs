@@ -123,7 +123,7 @@ public class instruction_Controller : MonoBehaviour
 			for (int i = 0; i < count; i++)
 			{
 				content.GetChild (i).gameObject.SetActive (true);
-				GameObject abc = Instantiate (birds [birdstor [array [i]]], content.transform.GetChild (i).position, birds [birdstor [array [i]]].transform.rotation) as GameObject;
+				GameObject abc = Instantiate (birds [birdstor [array [i]]], content.transform.GetChild (i).position, birds [birdstor [array [i]]].transform.rotation);
 				abc.transform.SetParent (content.transform.GetChild (i).GetChild (1).transform);
 				// The yellow model (index 4) needs a scale of 0.3, while the other birds use 3.
 				if (birdstor [array [i]] != 4)
@@ -136,10 +136,10 @@ public class instruction_Controller : MonoBehaviour
 				if (PlayerPrefs.GetInt ("LoadedLevelNumber") >= 41 && PlayerPrefs.GetInt ("LoadedLevelNumber") <= 50)
 				{
 					abc.GetComponent<Animation> ().Play (animString [array [i]]);
-					content.transform.GetChild (i).GetChild (0).GetComponent<Text> ().text = "Hit " + TotalBirds [array [i]].ToString () + " " + animString [array [i]] + " " + birdsStr [array [i]].ToString ();
+					content.transform.GetChild (i).GetChild (0).GetComponent<Text> ().text = "Hit " + TotalBirds [array [i]].ToString () + " " + animString [array [i]] + " " + birdsStr [array [i]];
 				} else
 				{
-					content.transform.GetChild (i).GetChild (0).GetComponent<Text> ().text = "Hit " + TotalBirds [array [i]].ToString () + " " + birdsStr [array [i]].ToString ();
+					content.transform.GetChild (i).GetChild (0).GetComponent<Text> ().text = "Hit " + TotalBirds [array [i]].ToString () + " " + birdsStr [array [i]];
 				}
 				// Headshot levels 51–55 blank every row and use one line instead. bird_str holds
 				// the last bird found in check order.
