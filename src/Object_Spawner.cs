@@ -255,19 +255,18 @@ public class Object_Spawner : MonoBehaviour
             world1.SetActive(true); world2.SetActive(false);
             for (var u = 0; u < PlayerPrefs.GetInt("up"); u++)
             {
-                Vector3 path_point_0 = transform.position;
-                int b = 0;
+                Vector3 path_point_0;
 
                 if (u == 1)
                 {
-                    path_point_0 = path_Collection[b].transform.GetChild(b + 1).position;
+                    path_point_0 = path_Collection[0].transform.GetChild(1).position;
                 }
                 else
                 {
-                    path_point_0 = path_Collection[b].transform.GetChild(b).position;
+                    path_point_0 = path_Collection[0].transform.GetChild(0).position;
                 }
 
-                GameObject bird = Instantiate(Spawn_Bird, new Vector3(path_point_0.x, path_point_0.y, path_point_0.z), Spawn_Bird.transform.rotation);
+                GameObject bird = Instantiate(Spawn_Bird, path_point_0, Spawn_Bird.transform.rotation);
                 bird.name = "bird" + u;
                 bird.GetComponent<Animation>().Play("Fly");
                 bird.AddComponent<followPath>();
@@ -280,22 +279,21 @@ public class Object_Spawner : MonoBehaviour
             }
             for (var d = 0; d < PlayerPrefs.GetInt("down"); d++)
             {
-                Vector3 path_point_1 = transform.position;
-                int c = 1;
+                Vector3 path_point_1;
 
                 if (d == 1)
                 {
-                    path_point_1 = path_Collection[c].transform.GetChild(c).position;
+                    path_point_1 = path_Collection[1].transform.GetChild(1).position;
 
                 }
                 else
                 {
 
-                    path_point_1 = path_Collection[c].transform.GetChild(c - 1).position;
+                    path_point_1 = path_Collection[1].transform.GetChild(0).position;
 
                 }
 
-                GameObject bird = Instantiate(Spawn_Bird, new Vector3(path_point_1.x, path_point_1.y, path_point_1.z), Spawn_Bird.transform.rotation);
+                GameObject bird = Instantiate(Spawn_Bird, path_point_1, Spawn_Bird.transform.rotation);
                 bird.name = "bird" + d;
                 bird.GetComponent<Animation>().Play("Fly");
                 bird.AddComponent<followPath>();
@@ -393,7 +391,7 @@ public class Object_Spawner : MonoBehaviour
                 else
                 {
                     int l = Random.Range(0, birdval.Count);
-                    GameObject hero = Instantiate(bird_Collection[birdval[l]], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[birdval[l]].transform.rotation);
+                    Instantiate(bird_Collection[birdval[l]], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[birdval[l]].transform.rotation);
                 }
             }
         }
@@ -547,7 +545,7 @@ public class Object_Spawner : MonoBehaviour
                 else
                 {
                     int l = Random.Range(0, birdval.Count);
-                    GameObject hero = Instantiate(bird_Collection[birdval[l]], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[birdval[l]].transform.rotation);
+                    Instantiate(bird_Collection[birdval[l]], spawn_Points[uniqueNumbers[i]].transform.position, bird_Collection[birdval[l]].transform.rotation);
                 }
             }
         }
@@ -650,7 +648,7 @@ public class Object_Spawner : MonoBehaviour
                 else
                 {
                     int l = Random.Range(0, birdval.Count);
-                    GameObject hero = Instantiate(bird_Collection[birdval[l]], spawn_Points[uniqueNumbers_up[i]].transform.position, bird_Collection[birdval[l]].transform.rotation);
+                    Instantiate(bird_Collection[birdval[l]], spawn_Points[uniqueNumbers_up[i]].transform.position, bird_Collection[birdval[l]].transform.rotation);
                 }
             }
 
@@ -849,7 +847,7 @@ public class Object_Spawner : MonoBehaviour
             Spawn_Points_For_81_To_85.transform.parent.gameObject.SetActive(true);
             for (int i = 0; i < PlayerPrefs.GetInt("TotalBirds"); i++)
             {
-                GameObject bird = Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_81_To_85.transform.GetChild(i).position, bird_Collection[0].transform.rotation);
+                Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_81_To_85.transform.GetChild(i).position, bird_Collection[0].transform.rotation);
             }
 
         }
@@ -862,7 +860,7 @@ public class Object_Spawner : MonoBehaviour
             {
                 for (int i = 0; i < Spawn_Points_For_86_To_90[j].transform.childCount; i++)
                 {
-                    GameObject bird = Instantiate(bird_Collection[(Random.Range(0, 4))], Spawn_Points_For_86_To_90[j].transform.GetChild(i).transform.position, bird_Collection[0].transform.rotation);
+                    Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_86_To_90[j].transform.GetChild(i).transform.position, bird_Collection[0].transform.rotation);
                 }
             }
         }
@@ -1070,8 +1068,7 @@ public class Object_Spawner : MonoBehaviour
     public IEnumerator Scoring(int scoreVal)
     {
         int endScore = 0;
-        int tempScore = 0;
-        tempScore = score;
+        int tempScore = score;
         // scoreVal must be positive. A zero or negative value never equals endScore after the
         // first increment, so the loop would never end.
         while (endScore != scoreVal)

@@ -49,10 +49,9 @@ public class Target_Obj : MonoBehaviour
 				{
 					// Moves the arrow to each contact point so it ends up stuck at the last one.
 					c.transform.position = collisionPoint.point;
-					GameObject[] g = new GameObject[2];
-					g[0] = Instantiate(Object_Spawner.instance.body_blood,(collisionPoint.point),Quaternion.identity);
+					GameObject blood = Instantiate(Object_Spawner.instance.body_blood,collisionPoint.point,Quaternion.identity);
 					transform.GetChild(2).position =collisionPoint.point;
-					g[0].transform.parent = transform;
+					blood.transform.parent = transform;
 					// A capsule collider counts as a body hit, sphere or box as a headshot; a body
 					// hit resets the hat-trick streak.
 					if(collisionPoint.thisCollider.GetType()== typeof(CapsuleCollider))

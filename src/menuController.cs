@@ -181,14 +181,13 @@ public class menuController : MonoBehaviour
 	/// </summary>
 	void ResetLevels ()
 	{
-		int i = 1;
 		// When the "LevelSettings18" key is missing, every PlayerPrefs key is cleared, not only
 		// the level keys. Level1 is unlocked and Level2 through Level50 are set to 0.
 		if (!PlayerPrefs.HasKey ("LevelSettings18"))
 		{
 			DeleteAll ();
 			PlayerPrefs.SetInt ("Level1", 1);
-			for (; i < 50; i++)
+			for (int i = 1; i < 50; i++)
 			{
 				PlayerPrefs.SetInt ("Level" + (i + 1), 0);
 			}
