@@ -62,7 +62,7 @@ public class Object_Spawner : MonoBehaviour
     public Text gameover_Desc_GameoverPanel;
     public Text insufficient_Txt;
     public Text skip_Level_rupee_txt;
-    int[] val = new int[] { 50, 100 };
+    int[] stand_Z_Offsets = new int[] { 50, 100 };
     private static int lastRandomNumber = 0;
     public int remainArrow;
     public int RemainArrows_Point;
@@ -148,19 +148,20 @@ public class Object_Spawner : MonoBehaviour
             {
                 // With more than one stand, each stand is shifted along x by a multiple of the
                 // prefab's own x, offset by 20. It is also pushed back in z by 50 or 100, chosen
-                // at random from val. For example, with a prefab x of 30, stand 2 lands at x = 40.
+                // at random from stand_Z_Offsets. For example, with a prefab x of 30, stand 2
+                // lands at x = 40.
                 if (PlayerPrefs.GetInt("TotalStands") > 1)
                 {
-                    ranVal = Random.Range(0, val.Length);
-                    stand = Instantiate(Spawn_Stand, new Vector3(Spawn_Stand.transform.position.x * k - 20f, Spawn_Stand.transform.position.y, Spawn_Stand.transform.position.z + val[ranVal]), Spawn_Stand.transform.rotation);
+                    ranVal = Random.Range(0, stand_Z_Offsets.Length);
+                    stand = Instantiate(Spawn_Stand, new Vector3(Spawn_Stand.transform.position.x * k - 20f, Spawn_Stand.transform.position.y, Spawn_Stand.transform.position.z + stand_Z_Offsets[ranVal]), Spawn_Stand.transform.rotation);
                 }
                 else
                 {
                     float spawn_standPos_Z = 0;
                     if (PlayerPrefs.GetInt("LoadedLevelNumber") >= 11)
                     {
-                        ranVal = Random.Range(0, val.Length);
-                        spawn_standPos_Z = Spawn_Stand.transform.position.z + val[ranVal];
+                        ranVal = Random.Range(0, stand_Z_Offsets.Length);
+                        spawn_standPos_Z = Spawn_Stand.transform.position.z + stand_Z_Offsets[ranVal];
                     }
                     else
                     {
@@ -1034,20 +1035,20 @@ public class Object_Spawner : MonoBehaviour
     /// </summary>
     IEnumerator anim_Play()
     {
-        int rand = 0;
+        int box = 0;
         while (true)
         {
 
-            Spawn_Points_For_76_To_80.transform.GetChild(rand).GetChild(0).GetComponent<Animator>().Play("open_box_door");
+            Spawn_Points_For_76_To_80.transform.GetChild(box).GetChild(0).GetComponent<Animator>().Play("open_box_door");
             yield return new WaitForSeconds(3f);
-            Spawn_Points_For_76_To_80.transform.GetChild(rand).GetChild(0).GetComponent<Animator>().Play("door_closed");
-            if (rand == 15)
+            Spawn_Points_For_76_To_80.transform.GetChild(box).GetChild(0).GetComponent<Animator>().Play("door_closed");
+            if (box == 15)
             {
-                rand = 0;
+                box = 0;
             }
             else
             {
-                rand++;
+                box++;
             }
         }
     }

@@ -16,10 +16,10 @@ public class Target_Obj : MonoBehaviour
 	Color newCol;
 	int[] sound_no_arr = {15,16};
 	/// <summary>
-	/// i and j latch the body-hit and headshot branches, k latches the whole hit handling; CamOff
-	/// resets all three to 0.
+	/// bodyLatch and headLatch latch the body-hit and headshot branches, hitLatch latches the whole
+	/// hit handling; CamOff resets all three to 0.
 	/// </summary>
-	int i,j,k;
+	int bodyLatch,headLatch,hitLatch;
 	void Start ()
 	{
 		// Set on every Start, so with several targets the static points at whichever started last.
@@ -40,11 +40,11 @@ public class Target_Obj : MonoBehaviour
 			Destroy(c.gameObject.GetComponent<CapsuleCollider>());
 			arrowSpawn.instance.birdStopVal = 0;
 			transform.GetChild(2).gameObject.SetActive(true);
-			// Only the first arrow collision is handled until CamOff clears k, so extra contact
-			// callbacks cannot score twice.
-			if (k == 0)
+			// Only the first arrow collision is handled until CamOff clears hitLatch, so extra
+			// contact callbacks cannot score twice.
+			if (hitLatch == 0)
 			{
-				k = 1;
+				hitLatch = 1;
 				foreach(ContactPoint  collisionPoint in c.contacts)
 				{
 					// Moves the arrow to each contact point so it ends up stuck at the last one.
@@ -58,12 +58,12 @@ public class Target_Obj : MonoBehaviour
 					{
 						Object_Spawner.instance.hat_Trick_Counter = 0;
 						c.transform.parent = collisionPoint.thisCollider.gameObject.transform;
-						// Setting j as well blocks a headshot from scoring on the same arrow after
-						// a body hit.
-						if (i == 0)
+						// Setting headLatch as well blocks a headshot from scoring on the same arrow
+						// after a body hit.
+						if (bodyLatch == 0)
 						{
-							i = 1;
-							j = 1;
+							bodyLatch = 1;
+							headLatch = 1;
 							//reguler normal birds
 							if (PlayerPrefs.GetInt("LoadedLevelNumber") <= 20 || (PlayerPrefs.GetInt("LoadedLevelNumber") >= 56 && PlayerPrefs.GetInt("LoadedLevelNumber") <= 90))
 							{
@@ -117,10 +117,10 @@ public class Target_Obj : MonoBehaviour
 					else if(collisionPoint.thisCollider.GetType()== typeof(SphereCollider) || collisionPoint.thisCollider.GetType()== typeof(BoxCollider))
 					{
 							c.transform.parent = collisionPoint.thisCollider.gameObject.transform;
-							if (j == 0)
+							if (headLatch == 0)
 							{
-								j = 1;
-								i = 1;
+								headLatch = 1;
+								bodyLatch = 1;
 								Object_Spawner.instance.total_Headshot_Counter++;
 								//after effects
 								Time.timeScale = 0.3f;
@@ -284,9 +284,9 @@ public class Target_Obj : MonoBehaviour
 		}
 		MoveCamera.instance.ChildCamEnable = false;
 		arrowSpawn.instance.target_Img.SetActive(true);
-		i = 0;
-		j = 0;
-		k = 0;
+		bodyLatch = 0;
+		headLatch = 0;
+		hitLatch = 0;
 		if (GetComponent<followPath>()) {
 			GetComponent<followPath> ().enabled = false;
 		}

@@ -34,7 +34,7 @@ public class instruction_Controller : MonoBehaviour
 			TotalBirds [0] = PlayerPrefs.GetInt ("eagle");
 			birdsStr [0] = "Eagle";
 			bird_str = "Eagle";
-			GameObject abc1 = new GameObject ();
+			GameObject spinner = new GameObject ();
 			if (PlayerPrefs.GetInt ("walk") == 1)
 				animString [0] = "Walking";
 			else if (PlayerPrefs.GetInt ("run") == 1)
@@ -42,28 +42,28 @@ public class instruction_Controller : MonoBehaviour
 			
 			birdstor [0] = 0;
 			count++;
-			abc1.AddComponent<BirdsRotate> ();
+			spinner.AddComponent<BirdsRotate> ();
 		}
 		if (PlayerPrefs.GetInt ("reven") != 0)
 		{
 			TotalBirds [1] = PlayerPrefs.GetInt ("reven");
 			birdsStr [1] = "Raven";
 			bird_str = "Raven";
-			GameObject abc2 = new GameObject ();
+			GameObject spinner = new GameObject ();
 			birdstor [1] = 1;
 			count++;
 			if (PlayerPrefs.GetInt ("LoadedLevelNumber") >= 41 && PlayerPrefs.GetInt ("LoadedLevelNumber") <= 50)
 			{
 
 			}
-			abc2.AddComponent<BirdsRotate> ();
+			spinner.AddComponent<BirdsRotate> ();
 		}
 		if (PlayerPrefs.GetInt ("rooster") != 0)
 		{
 			TotalBirds [2] = PlayerPrefs.GetInt ("rooster");
 			birdsStr [2] = "Rooster";
 			bird_str = "Rooster";
-			GameObject abc3 = new GameObject ();
+			GameObject spinner = new GameObject ();
 			if (PlayerPrefs.GetInt ("walk") == 1)
 				animString [2] = "Walking";
 			else if (PlayerPrefs.GetInt ("eat") == 1)
@@ -75,14 +75,14 @@ public class instruction_Controller : MonoBehaviour
 			
 			birdstor [2] = 2;
 			count++;
-			abc3.AddComponent<BirdsRotate> ();
+			spinner.AddComponent<BirdsRotate> ();
 		}
 		if (PlayerPrefs.GetInt ("stork") != 0)
 		{
 			TotalBirds [3] = PlayerPrefs.GetInt ("stork");
 			bird_str = "stork";
 			birdsStr [3] = "stork";
-			GameObject abc4 = new GameObject ();
+			GameObject spinner = new GameObject ();
 			if (PlayerPrefs.GetInt ("walk") == 1)
 				animString [3] = "Walking";
 			else if (PlayerPrefs.GetInt ("eat") == 1)
@@ -90,16 +90,16 @@ public class instruction_Controller : MonoBehaviour
 			
 			birdstor [3] = 3;
 			count++;
-			abc4.AddComponent<BirdsRotate> ();
+			spinner.AddComponent<BirdsRotate> ();
 		}
 		if (PlayerPrefs.GetInt ("yellow") != 0)
 		{
 			TotalBirds [4] = PlayerPrefs.GetInt ("yellow");
 			birdsStr [4] = "Yellow";
 			bird_str = "Yellow";
-			GameObject abc1 = new GameObject ();
+			GameObject spinner = new GameObject ();
 			count++;
-			abc1.AddComponent<BirdsRotate> ();
+			spinner.AddComponent<BirdsRotate> ();
 			birdstor [4] = 4;
 		}
 		// Levels 21–55 and 91 and up show one row per bird. Row i in content is filled from the
@@ -108,38 +108,38 @@ public class instruction_Controller : MonoBehaviour
 		{
 			// Collects the indices of birds with a nonzero count, in eagle-to-yellow order. For
 			// example, with only rooster and yellow set it holds {2, 4}.
-			int[] array = new int[3];
+			int[] listedBirds = new int[3];
 			int k = 0;
 			for (int j = 0; j < 5; j++)
 			{
 				if (TotalBirds [j] != 0)
 				{
-					array [k] = j;
+					listedBirds [k] = j;
 					k++;
 				}
 			}
 			// count was raised once per nonzero bird above, so it equals the number of entries
-			// written to array.
+			// written to listedBirds.
 			for (int i = 0; i < count; i++)
 			{
 				content.GetChild (i).gameObject.SetActive (true);
-				GameObject abc = Instantiate (birds [birdstor [array [i]]], content.transform.GetChild (i).position, birds [birdstor [array [i]]].transform.rotation);
-				abc.transform.SetParent (content.transform.GetChild (i).GetChild (1).transform);
+				GameObject rowBird = Instantiate (birds [birdstor [listedBirds [i]]], content.transform.GetChild (i).position, birds [birdstor [listedBirds [i]]].transform.rotation);
+				rowBird.transform.SetParent (content.transform.GetChild (i).GetChild (1).transform);
 				// The yellow model (index 4) needs a scale of 0.3, while the other birds use 3.
-				if (birdstor [array [i]] != 4)
-					abc.transform.localScale = new Vector3 (3f, 3f, 3f);
+				if (birdstor [listedBirds [i]] != 4)
+					rowBird.transform.localScale = new Vector3 (3f, 3f, 3f);
 				else
-					abc.transform.localScale = new Vector3 (0.3f, 0.3f, 0.3f);
-				abc.AddComponent<BirdsRotate> ();
+					rowBird.transform.localScale = new Vector3 (0.3f, 0.3f, 0.3f);
+				rowBird.AddComponent<BirdsRotate> ();
 				// In levels 41–50 the row also names the animation, and that clip is played on the
 				// bird.
 				if (PlayerPrefs.GetInt ("LoadedLevelNumber") >= 41 && PlayerPrefs.GetInt ("LoadedLevelNumber") <= 50)
 				{
-					abc.GetComponent<Animation> ().Play (animString [array [i]]);
-					content.transform.GetChild (i).GetChild (0).GetComponent<Text> ().text = "Hit " + TotalBirds [array [i]].ToString () + " " + animString [array [i]] + " " + birdsStr [array [i]];
+					rowBird.GetComponent<Animation> ().Play (animString [listedBirds [i]]);
+					content.transform.GetChild (i).GetChild (0).GetComponent<Text> ().text = "Hit " + TotalBirds [listedBirds [i]].ToString () + " " + animString [listedBirds [i]] + " " + birdsStr [listedBirds [i]];
 				} else
 				{
-					content.transform.GetChild (i).GetChild (0).GetComponent<Text> ().text = "Hit " + TotalBirds [array [i]].ToString () + " " + birdsStr [array [i]];
+					content.transform.GetChild (i).GetChild (0).GetComponent<Text> ().text = "Hit " + TotalBirds [listedBirds [i]].ToString () + " " + birdsStr [listedBirds [i]];
 				}
 				// Headshot levels 51–55 blank every row and use one line instead. bird_str holds
 				// the last bird found in check order.

@@ -10,7 +10,7 @@ public class miss_Arrow_Destroyer : MonoBehaviour
 	public static miss_Arrow_Destroyer instance;
 	public GameObject miss_Panel;
 
-	int i;
+	int missPanelLatch;
 
 	// Use this for initialization
 	void Start ()
@@ -68,10 +68,11 @@ public class miss_Arrow_Destroyer : MonoBehaviour
 			{
 				arrowSpawn.instance.birdStopVal = 0;
 				Destroy (obj.gameObject);
-				// i allows one miss-panel routine at a time until that routine sets it back to 0.
-				if (i == 0)
+				// missPanelLatch allows one miss-panel routine at a time until that routine sets it
+				// back to 0.
+				if (missPanelLatch == 0)
 				{
-					i = 1;
+					missPanelLatch = 1;
 
 					StartCoroutine (miss_Panel_On (obj));
 				}
@@ -94,7 +95,7 @@ public class miss_Arrow_Destroyer : MonoBehaviour
 		MoveCamera.instance.ChildCamEnable = false;
 		arrowSpawn.instance.target_Img.SetActive (true);
 		Time.timeScale = 1f;
-		i = 0;
+		missPanelLatch = 0;
 		yield return new WaitForSeconds (1f);
 		Object_Spawner.instance.missed_img.SetActive (false);
 	}

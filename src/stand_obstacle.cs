@@ -7,12 +7,12 @@ public class stand_obstacle : MonoBehaviour
 	public static stand_obstacle instance;
 	public GameObject miss_Panel, impactObj;
 
-	int i;
+	int impactLatch;
 	// Use this for initialization
 	void Start ()
 	{
 		impactObj = GameObject.Find ("particle_wood").gameObject;
-		i = 0;
+		impactLatch = 0;
 		miss_Panel = GameObject.Find ("miss_Panel");
 		if (instance == null)
 		{
@@ -21,7 +21,7 @@ public class stand_obstacle : MonoBehaviour
 	}
 
 	/// <summary>
-	/// i allows only one impact per arrow until miss_panel_Off clears it.
+	/// impactLatch allows only one impact per arrow until miss_panel_Off clears it.
 	/// </summary>
 	void OnTriggerEnter (Collider obj)
 	{
@@ -29,9 +29,9 @@ public class stand_obstacle : MonoBehaviour
 		{
 
 			arrowSpawn.instance.birdStopVal = 0;
-			if (i == 0)
+			if (impactLatch == 0)
 			{
-				i = 1;
+				impactLatch = 1;
 				// The wood particles are placed 1 unit behind the arrow along z and turned -90
 				// degrees about x.
 				impactObj.transform.position = new Vector3 (obj.transform.position.x, obj.transform.position.y, obj.transform.position.z - 1f);
@@ -83,6 +83,6 @@ public class stand_obstacle : MonoBehaviour
             Object_Spawner.instance.gameOver_Panel.SetActive(true);
             Object_Spawner.instance.pauseFlag = true;
         }
-		i = 0;
+		impactLatch = 0;
 	}
 }
