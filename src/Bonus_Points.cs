@@ -53,8 +53,8 @@ public class Bonus_Points : MonoBehaviour
 
     public void Bonus_Score()
     {
-        // Range(0, 4) gives indices 0 to 3, so any of 50, 100, 200 or 500 can be drawn.
-        int value = bonus_Val[Random.Range(0, 4)];
+        // The integer Range excludes its upper bound, so any of 50, 100, 200 or 500 can be drawn.
+        int value = bonus_Val[Random.Range(0, bonus_Val.Length)];
         bonus_point_Txt.text = "$ " + value.ToString();
         bonus_point_Image.sprite = Img_Collection[1];
         // The score rises now, but its text only updates two seconds later in bonus_Distribution.
@@ -62,7 +62,7 @@ public class Bonus_Points : MonoBehaviour
     }
     public void Bonus_Arrows()
     {
-        int value = Arrow_Val[Random.Range(0, 4)];
+        int value = Arrow_Val[Random.Range(0, Arrow_Val.Length)];
         bonus_point_Txt.text = value.ToString() + " Arrows";
         bonus_point_Image.sprite = Img_Collection[0];
         Object_Spawner.instance.noOfArrows += value;

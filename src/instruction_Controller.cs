@@ -110,7 +110,7 @@ public class instruction_Controller : MonoBehaviour
 			// example, with only rooster and yellow set it holds {2, 4}.
 			int[] listedBirds = new int[3];
 			int k = 0;
-			for (int j = 0; j < 5; j++)
+			for (int j = 0; j < TotalBirds.Length; j++)
 			{
 				if (TotalBirds [j] != 0)
 				{
