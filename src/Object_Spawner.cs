@@ -179,13 +179,13 @@ public class Object_Spawner : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt("LoadedLevelNumber") <= 10)
                     {
-                        GameObject bird = Instantiate(Spawn_Bird, new Vector3(stand.transform.GetChild(2).position.x + UpXpos, stand.transform.GetChild(2).position.y, stand.transform.GetChild(2).transform.position.z), Spawn_Bird.transform.rotation);
+                        GameObject bird = Instantiate(Spawn_Bird, new Vector3(stand.transform.GetChild(2).position.x + UpXpos, stand.transform.GetChild(2).position.y, stand.transform.GetChild(2).position.z), Spawn_Bird.transform.rotation);
                         bird.name = "bird" + bCount;
                         bird.GetComponent<Animation>().Play("Idle");
                     }
                     else if (PlayerPrefs.GetInt("LoadedLevelNumber") >= 11 && PlayerPrefs.GetInt("LoadedLevelNumber") <= 15)
                     {
-                        GameObject bird = Instantiate(Spawn_Bird, new Vector3(stand.transform.GetChild(2).position.x + UpXpos, stand.transform.GetChild(2).position.y, stand.transform.GetChild(2).transform.position.z), Spawn_Bird.transform.rotation);
+                        GameObject bird = Instantiate(Spawn_Bird, new Vector3(stand.transform.GetChild(2).position.x + UpXpos, stand.transform.GetChild(2).position.y, stand.transform.GetChild(2).position.z), Spawn_Bird.transform.rotation);
                         bird.name = "bird" + bCount;
                         bird.AddComponent<followPath>();
                         bird.GetComponent<followPath>().path_points = new Transform[2];
@@ -206,13 +206,13 @@ public class Object_Spawner : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt("LoadedLevelNumber") <= 10)
                     {
-                        GameObject bird = Instantiate(Spawn_Bird, new Vector3(stand.transform.GetChild(2).position.x + DownXpos, stand.transform.GetChild(1).position.y, stand.transform.GetChild(1).transform.position.z), Spawn_Bird.transform.rotation);
+                        GameObject bird = Instantiate(Spawn_Bird, new Vector3(stand.transform.GetChild(2).position.x + DownXpos, stand.transform.GetChild(1).position.y, stand.transform.GetChild(1).position.z), Spawn_Bird.transform.rotation);
                         bird.name = "bird" + bCount;
                         bird.GetComponent<Animation>().Play("Idle");
                     }
                     else if (PlayerPrefs.GetInt("LoadedLevelNumber") >= 11 && PlayerPrefs.GetInt("LoadedLevelNumber") <= 15)
                     {
-                        GameObject bird = Instantiate(Spawn_Bird, new Vector3(stand.transform.GetChild(2).position.x + DownXpos, stand.transform.GetChild(1).position.y, stand.transform.GetChild(1).transform.position.z), Spawn_Bird.transform.rotation);
+                        GameObject bird = Instantiate(Spawn_Bird, new Vector3(stand.transform.GetChild(2).position.x + DownXpos, stand.transform.GetChild(1).position.y, stand.transform.GetChild(1).position.z), Spawn_Bird.transform.rotation);
                         bird.name = "bird" + bCount;
                         bird.AddComponent<followPath>();
                         bird.GetComponent<followPath>().path_points = new Transform[2];
@@ -271,9 +271,9 @@ public class Object_Spawner : MonoBehaviour
                 bird.name = "bird" + u;
                 bird.GetComponent<Animation>().Play("Fly");
                 bird.AddComponent<followPath>();
-                bird.gameObject.GetComponent<followPath>().path_points = new Transform[2];
-                bird.gameObject.GetComponent<followPath>().speed = 15f;
-                for (var path = 0; path < bird.gameObject.GetComponent<followPath>().path_points.Length; path++)
+                bird.GetComponent<followPath>().path_points = new Transform[2];
+                bird.GetComponent<followPath>().speed = 15f;
+                for (var path = 0; path < bird.GetComponent<followPath>().path_points.Length; path++)
                 {
                     bird.GetComponent<followPath>().path_points[path] = path_Collection[0].transform.GetChild(path);
                 }
@@ -298,9 +298,9 @@ public class Object_Spawner : MonoBehaviour
                 bird.name = "bird" + d;
                 bird.GetComponent<Animation>().Play("Fly");
                 bird.AddComponent<followPath>();
-                bird.gameObject.GetComponent<followPath>().path_points = new Transform[2];
-                bird.gameObject.GetComponent<followPath>().speed = 15f;
-                for (var path = 0; path < bird.gameObject.GetComponent<followPath>().path_points.Length; path++)
+                bird.GetComponent<followPath>().path_points = new Transform[2];
+                bird.GetComponent<followPath>().speed = 15f;
+                for (var path = 0; path < bird.GetComponent<followPath>().path_points.Length; path++)
                 {
                     bird.GetComponent<followPath>().path_points[path] = path_Collection[1].transform.GetChild(path);
                 }
@@ -453,8 +453,8 @@ public class Object_Spawner : MonoBehaviour
                     bird.GetComponent<Animation>().Play(bird_State);
                     bird.GetComponent<Target_Obj>().canHit = true;
                     bird.AddComponent<followPath>();
-                    bird.gameObject.GetComponent<followPath>().path_points = new Transform[17];
-                    bird.gameObject.GetComponent<followPath>().speed = bird_Move_Speed;
+                    bird.GetComponent<followPath>().path_points = new Transform[17];
+                    bird.GetComponent<followPath>().speed = bird_Move_Speed;
                     for (int a = 0; a < 17; a++)
                     {
                         bird.GetComponent<followPath>().path_points[a] = spawn_Points[Random.Range(0, 17)].transform;
@@ -484,9 +484,9 @@ public class Object_Spawner : MonoBehaviour
                     bird.GetComponent<Animation>().Play(bird_State);
                     if (_isPath)
                     {
-                        bird.gameObject.AddComponent<followPath>();
-                        bird.gameObject.GetComponent<followPath>().path_points = new Transform[17];
-                        bird.gameObject.GetComponent<followPath>().speed = bird_Move_Speed;
+                        bird.AddComponent<followPath>();
+                        bird.GetComponent<followPath>().path_points = new Transform[17];
+                        bird.GetComponent<followPath>().speed = bird_Move_Speed;
 
                         for (int a = 0; a < 17; a++)
                         {
@@ -532,9 +532,9 @@ public class Object_Spawner : MonoBehaviour
                     bird.GetComponent<Animation>().Play(bird_State);
                     if (_isPath)
                     {
-                        bird.gameObject.AddComponent<followPath>();
-                        bird.gameObject.GetComponent<followPath>().path_points = new Transform[17];
-                        bird.gameObject.GetComponent<followPath>().speed = bird_Move_Speed;
+                        bird.AddComponent<followPath>();
+                        bird.GetComponent<followPath>().path_points = new Transform[17];
+                        bird.GetComponent<followPath>().speed = bird_Move_Speed;
 
                         for (int a = 0; a < 17; a++)
                         {
@@ -714,7 +714,7 @@ public class Object_Spawner : MonoBehaviour
         {
             // Levels 61 to 95 shift world2 to a fixed offset. Levels 86 to 90 do not shift it.
             world1.SetActive(false); world2.SetActive(true); world2.transform.position = new Vector3(-130, -15, 75);
-            Animation_61_To_75[0].transform.gameObject.SetActive(true);
+            Animation_61_To_75[0].SetActive(true);
             Animation_61_To_75[1].transform.parent.gameObject.SetActive(true);
             // AnimNo selects which moving stands run, from 1 to 4, with each higher value
             // combining more of the motions. Any other value leaves the stands still.
@@ -750,7 +750,7 @@ public class Object_Spawner : MonoBehaviour
             {
                 GameObject bird = Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_61_To_65.transform.GetChild(i).position, bird_Collection[0].transform.rotation);
                 GameObject bird_parent = new GameObject();
-                bird_parent.transform.parent = Animation_61_To_75[1].transform.GetChild(5).transform;
+                bird_parent.transform.parent = Animation_61_To_75[1].transform.GetChild(5);
                 bird.transform.SetParent(bird_parent.transform);
             }
 
@@ -759,7 +759,7 @@ public class Object_Spawner : MonoBehaviour
         {
             world1.SetActive(false); world2.SetActive(true); world2.transform.position = new Vector3(-130, -15, 75);
             Animation_61_To_75[1].transform.parent.gameObject.SetActive(true);
-            Animation_61_To_75[2].transform.gameObject.SetActive(true);
+            Animation_61_To_75[2].SetActive(true);
             if (PlayerPrefs.GetInt("AnimNo") == 1)
             {
                 Animation_61_To_75[2].GetComponent<Animator>().Play("Moving pipe");
@@ -837,8 +837,8 @@ public class Object_Spawner : MonoBehaviour
             // door and child 1 is where its bird appears.
             for (int i = 0; i < PlayerPrefs.GetInt("TotalBirds"); i++)
             {
-                GameObject bird = Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_76_To_80.transform.GetChild(i).transform.GetChild(1).position, bird_Collection[0].transform.rotation);
-                bird.transform.SetParent(Spawn_Points_For_76_To_80.transform.GetChild(i).transform);
+                GameObject bird = Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_76_To_80.transform.GetChild(i).GetChild(1).position, bird_Collection[0].transform.rotation);
+                bird.transform.SetParent(Spawn_Points_For_76_To_80.transform.GetChild(i));
             }
             StartCoroutine(anim_Play());
         }
@@ -861,7 +861,7 @@ public class Object_Spawner : MonoBehaviour
             {
                 for (int i = 0; i < Spawn_Points_For_86_To_90[j].transform.childCount; i++)
                 {
-                    Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_86_To_90[j].transform.GetChild(i).transform.position, bird_Collection[0].transform.rotation);
+                    Instantiate(bird_Collection[Random.Range(0, 4)], Spawn_Points_For_86_To_90[j].transform.GetChild(i).position, bird_Collection[0].transform.rotation);
                 }
             }
         }
@@ -1005,7 +1005,7 @@ public class Object_Spawner : MonoBehaviour
             bird.GetComponent<Animation>().Play("Fly");
             for (int j = 0; j < 7; j++)
             {
-                bird.GetComponent<followPath>().path_points[j] = target_Points_For_96_To_100.transform.GetChild(Random.Range(0, 7)).transform;
+                bird.GetComponent<followPath>().path_points[j] = target_Points_For_96_To_100.transform.GetChild(Random.Range(0, 7));
 
             }
 

@@ -187,8 +187,8 @@ public class Target_Obj : MonoBehaviour
 		{
 			// Levels 91-95 targets chase with a nav agent, removed so the body can fall under
 			// physics.
-			Destroy(gameObject.transform.GetComponent<EnemyChase>());
-			Destroy(gameObject.transform.GetComponent<UnityEngine.AI.NavMeshAgent>());
+			Destroy(GetComponent<EnemyChase>());
+			Destroy(GetComponent<UnityEngine.AI.NavMeshAgent>());
 
 		}
 		//hited bird animation and sound

@@ -123,8 +123,8 @@ public class instruction_Controller : MonoBehaviour
 			for (int i = 0; i < count; i++)
 			{
 				content.GetChild (i).gameObject.SetActive (true);
-				GameObject rowBird = Instantiate (birds [birdstor [listedBirds [i]]], content.transform.GetChild (i).position, birds [birdstor [listedBirds [i]]].transform.rotation);
-				rowBird.transform.SetParent (content.transform.GetChild (i).GetChild (1).transform);
+				GameObject rowBird = Instantiate (birds [birdstor [listedBirds [i]]], content.GetChild (i).position, birds [birdstor [listedBirds [i]]].transform.rotation);
+				rowBird.transform.SetParent (content.GetChild (i).GetChild (1));
 				// The yellow model (index 4) needs a scale of 0.3, while the other birds use 3.
 				if (birdstor [listedBirds [i]] != 4)
 					rowBird.transform.localScale = new Vector3 (3f, 3f, 3f);
@@ -136,16 +136,16 @@ public class instruction_Controller : MonoBehaviour
 				if (PlayerPrefs.GetInt ("LoadedLevelNumber") >= 41 && PlayerPrefs.GetInt ("LoadedLevelNumber") <= 50)
 				{
 					rowBird.GetComponent<Animation> ().Play (animString [listedBirds [i]]);
-					content.transform.GetChild (i).GetChild (0).GetComponent<Text> ().text = "Hit " + TotalBirds [listedBirds [i]].ToString () + " " + animString [listedBirds [i]] + " " + birdsStr [listedBirds [i]];
+					content.GetChild (i).GetChild (0).GetComponent<Text> ().text = "Hit " + TotalBirds [listedBirds [i]].ToString () + " " + animString [listedBirds [i]] + " " + birdsStr [listedBirds [i]];
 				} else
 				{
-					content.transform.GetChild (i).GetChild (0).GetComponent<Text> ().text = "Hit " + TotalBirds [listedBirds [i]].ToString () + " " + birdsStr [listedBirds [i]];
+					content.GetChild (i).GetChild (0).GetComponent<Text> ().text = "Hit " + TotalBirds [listedBirds [i]].ToString () + " " + birdsStr [listedBirds [i]];
 				}
 				// Headshot levels 51–55 blank every row and use one line instead. bird_str holds
 				// the last bird found in check order.
 				if (PlayerPrefs.GetInt ("LoadedLevelNumber") >= 51 && PlayerPrefs.GetInt ("LoadedLevelNumber") <= 55 && PlayerPrefs.GetInt ("headshot") == 1)
 				{
-					content.transform.GetChild (i).GetChild (0).GetComponent<Text> ().text = string.Empty;
+					content.GetChild (i).GetChild (0).GetComponent<Text> ().text = string.Empty;
 					singleLineInstruction.text = "Hit " + PlayerPrefs.GetInt ("TotalBirds") + " " + bird_str + " birds HeadShot Which are on the roof or the electric wire.";
 				}
 			}

@@ -59,7 +59,7 @@ public class miss_Arrow_Destroyer : MonoBehaviour
 				GameObject objc = new GameObject ();
 				foreach (ContactPoint contact in obj.contacts)
 				{
-					objc.transform.parent = contact.thisCollider.transform.transform;
+					objc.transform.parent = contact.thisCollider.transform;
 					obj.transform.SetParent (objc.transform);
 				}
 

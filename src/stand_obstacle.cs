@@ -11,7 +11,7 @@ public class stand_obstacle : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		impactObj = GameObject.Find ("particle_wood").gameObject;
+		impactObj = GameObject.Find ("particle_wood");
 		impactLatch = 0;
 		miss_Panel = GameObject.Find ("miss_Panel");
 		if (instance == null)
