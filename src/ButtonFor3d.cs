@@ -40,7 +40,7 @@ public class ButtonFor3d : MonoBehaviour
     {
         // Share acts at once with no press animation. Other buttons wait 1.9 seconds so the press
         // animation can play before ButtonMethods runs.
-        if (GetComponent<ButtonFor3d>().name != "share")
+        if (name != "share")
         {
 
             mat.color = selectColor;
@@ -122,7 +122,7 @@ public class ButtonFor3d : MonoBehaviour
 
     void OnTouchUp()
     {
-        if (GetComponent<ButtonFor3d>().name != "share")
+        if (name != "share")
         {
             mat.color = defaultColor;
 
@@ -130,7 +130,7 @@ public class ButtonFor3d : MonoBehaviour
     }
     void OnTouchStay()
     {
-        if (GetComponent<ButtonFor3d>().name != "share")
+        if (name != "share")
         {
             mat.color = selectColor;
 
@@ -139,7 +139,7 @@ public class ButtonFor3d : MonoBehaviour
     }
     void OnTouchExit()
     {
-        if (GetComponent<ButtonFor3d>().name != "share")
+        if (name != "share")
         {
             mat.color = defaultColor;
 
@@ -149,18 +149,18 @@ public class ButtonFor3d : MonoBehaviour
 
     public void ButtonMethods()
     {
-        if (GetComponent<ButtonFor3d>().name == "play")
+        if (name == "play")
         {
 
             Playbtn_click();
 
         }
-        else if (GetComponent<ButtonFor3d>().name == "share")
+        else if (name == "share")
         {
 
 
         }
-        else if (GetComponent<ButtonFor3d>().name == "exit")
+        else if (name == "exit")
         {
             menuController.instance.exit_panel.SetActive(true);
             menuController.instance.blur_panel_controll();

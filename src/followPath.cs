@@ -51,8 +51,8 @@ public class followPath : MonoBehaviour {
 		transform.position = Vector3.MoveTowards (transform.position, path_points [currentPoint].position, Time.deltaTime * speed);
  		Quaternion targetRotation = Quaternion.LookRotation(path_points[currentPoint].transform.position - transform.position);	
 		transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, rotSpeed * Time.deltaTime);
-		if (GetComponent <followPath> ().dist <= GetComponent<followPath> ().reachDist)
-		{ GetComponent<followPath> ().pointStorage = GetComponent<followPath> ().currentPoint;
+		if (dist <= reachDist)
+		{ pointStorage = currentPoint;
 
 			if(tag == "animals")
 			{
@@ -73,19 +73,19 @@ public class followPath : MonoBehaviour {
 				StartCoroutine(stopMovements());
 				}
 				else{
-					GetComponent<followPath> ().currentPoint += 1;
+					currentPoint += 1;
 				}	
 				}
 			}
 			else
 			{
-				GetComponent<followPath> ().currentPoint += 1;
+				currentPoint += 1;
 			}
 		}
 		// Wraps to the first point so the path loops forever.
-		if (GetComponent <followPath>().currentPoint >= GetComponent<followPath> ().path_points.Length)
+		if (currentPoint >= path_points.Length)
 		{
-			GetComponent<followPath> ().currentPoint = 0;
+			currentPoint = 0;
 		}
 		
 	}
@@ -94,10 +94,10 @@ public class followPath : MonoBehaviour {
    // Restores the speed saved before the pause, then moves on to the next point.
    speed = tempSpeed;
    GetComponent<Animation>().Play("Walk");
-   GetComponent<followPath>().currentPoint++;
-   if (GetComponent<followPath>().currentPoint >= GetComponent<followPath>().path_points.Length)
+   currentPoint++;
+   if (currentPoint >= path_points.Length)
    {
-     GetComponent<followPath>().currentPoint = 0;
+     currentPoint = 0;
    }
    coroutineCalls = false;
   }
