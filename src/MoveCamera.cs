@@ -96,11 +96,11 @@ public class MoveCamera : MonoBehaviour
             {
                 if (Object_Spawner.instance.Arrow_Count != Object_Spawner.instance.noOfArrows)
                 {
-                    if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject())
+                    if (!EventSystem.current.IsPointerOverGameObject())
                     {
                         // Input.GetTouch(0) throws when there are no touches, so a mouse without a
                         // touch skips this check.
-                        if (Input.touchCount == 0 || !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+                        if (Input.touchCount == 0 || !EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
                         {
                             mouseOrigin = Input.mousePosition;
                             bow_Anim.Play("Pull");
@@ -140,7 +140,7 @@ public class MoveCamera : MonoBehaviour
                         {
                             cam.fieldOfView = Mathf.Lerp(cam.fieldOfView, 45, Time.deltaTime * 10);
                         }
-                    if (Input.touchCount == 0 || !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+                    if (Input.touchCount == 0 || !EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
                     {
                         shoot = true;
                         Vector3 pos = Input.mousePosition;
