@@ -28,7 +28,7 @@ using UnityEngine.UI;
 	float PosLerpInc,rotSlerpInc;
 	Vector3 defaultDistance = new Vector3( 0, 3, -10 );
 	Vector3 velocity = Vector3.one;
-	RaycastHit[] hitsCount;
+	RaycastHit[] rayHits;
 	void Start(){
 		if(instance == null){
 			instance = this;
@@ -42,7 +42,7 @@ using UnityEngine.UI;
 			rayOrigin = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0));
 			// All hits along the centre ray, used to check whether a bird lies in the path of the
 			// final shot.
-			hitsCount = Physics.RaycastAll(rayOrigin, Camera.main.transform.forward, 500F);
+			rayHits = Physics.RaycastAll(rayOrigin, Camera.main.transform.forward, 500F);
 			Debug.DrawRay(Camera.main.transform.position, Camera.main.transform.forward * 500, Color.red);
 			if (Input.GetMouseButtonUp (0)){
 				// Fires only while the pull animation plays, a shot is ready, no action camera
@@ -88,9 +88,9 @@ using UnityEngine.UI;
 				 // Slow motion and the follow camera run only when one bird remains and the ray
 				 // passes through a bird.
 				 if(Object_Spawner.instance.bird_Count == PlayerPrefs.GetInt ("TotalBirds") - 1){
-					for(int i=0; i<hitsCount.Length; i++)
+					for(int i=0; i<rayHits.Length; i++)
 				 {
-							if(hitsCount[i].collider.tag == "bird")
+							if(rayHits[i].collider.tag == "bird")
 							{
 								musicController.instance.Sound_Play(5);
 								Action_Cam.SetActive (true);

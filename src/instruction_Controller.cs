@@ -21,7 +21,7 @@ public class instruction_Controller : MonoBehaviour
 	string bird_str;
 	string bird_str2;
 	int TotalBirds2;
-	int[] TotalBirds = new int[5];
+	int[] birdCounts = new int[5];
 	int NoOfBirds;
 	int count;
 	int[] birdstor = new int[5];
@@ -31,7 +31,7 @@ public class instruction_Controller : MonoBehaviour
 		instruction_panel.SetActive (true);
 		if (PlayerPrefs.GetInt ("eagle") != 0)
 		{
-			TotalBirds [0] = PlayerPrefs.GetInt ("eagle");
+			birdCounts [0] = PlayerPrefs.GetInt ("eagle");
 			birdsStr [0] = "Eagle";
 			bird_str = "Eagle";
 			GameObject spinner = new GameObject ();
@@ -46,7 +46,7 @@ public class instruction_Controller : MonoBehaviour
 		}
 		if (PlayerPrefs.GetInt ("reven") != 0)
 		{
-			TotalBirds [1] = PlayerPrefs.GetInt ("reven");
+			birdCounts [1] = PlayerPrefs.GetInt ("reven");
 			birdsStr [1] = "Raven";
 			bird_str = "Raven";
 			GameObject spinner = new GameObject ();
@@ -60,7 +60,7 @@ public class instruction_Controller : MonoBehaviour
 		}
 		if (PlayerPrefs.GetInt ("rooster") != 0)
 		{
-			TotalBirds [2] = PlayerPrefs.GetInt ("rooster");
+			birdCounts [2] = PlayerPrefs.GetInt ("rooster");
 			birdsStr [2] = "Rooster";
 			bird_str = "Rooster";
 			GameObject spinner = new GameObject ();
@@ -79,7 +79,7 @@ public class instruction_Controller : MonoBehaviour
 		}
 		if (PlayerPrefs.GetInt ("stork") != 0)
 		{
-			TotalBirds [3] = PlayerPrefs.GetInt ("stork");
+			birdCounts [3] = PlayerPrefs.GetInt ("stork");
 			bird_str = "stork";
 			birdsStr [3] = "stork";
 			GameObject spinner = new GameObject ();
@@ -94,7 +94,7 @@ public class instruction_Controller : MonoBehaviour
 		}
 		if (PlayerPrefs.GetInt ("yellow") != 0)
 		{
-			TotalBirds [4] = PlayerPrefs.GetInt ("yellow");
+			birdCounts [4] = PlayerPrefs.GetInt ("yellow");
 			birdsStr [4] = "Yellow";
 			bird_str = "Yellow";
 			GameObject spinner = new GameObject ();
@@ -110,9 +110,9 @@ public class instruction_Controller : MonoBehaviour
 			// example, with only rooster and yellow set it holds {2, 4}.
 			int[] listedBirds = new int[3];
 			int k = 0;
-			for (int j = 0; j < TotalBirds.Length; j++)
+			for (int j = 0; j < birdCounts.Length; j++)
 			{
-				if (TotalBirds [j] != 0)
+				if (birdCounts [j] != 0)
 				{
 					listedBirds [k] = j;
 					k++;
@@ -136,10 +136,10 @@ public class instruction_Controller : MonoBehaviour
 				if (PlayerPrefs.GetInt ("LoadedLevelNumber") >= 41 && PlayerPrefs.GetInt ("LoadedLevelNumber") <= 50)
 				{
 					rowBird.GetComponent<Animation> ().Play (animString [listedBirds [i]]);
-					content.GetChild (i).GetChild (0).GetComponent<Text> ().text = "Hit " + TotalBirds [listedBirds [i]].ToString () + " " + animString [listedBirds [i]] + " " + birdsStr [listedBirds [i]];
+					content.GetChild (i).GetChild (0).GetComponent<Text> ().text = "Hit " + birdCounts [listedBirds [i]].ToString () + " " + animString [listedBirds [i]] + " " + birdsStr [listedBirds [i]];
 				} else
 				{
-					content.GetChild (i).GetChild (0).GetComponent<Text> ().text = "Hit " + TotalBirds [listedBirds [i]].ToString () + " " + birdsStr [listedBirds [i]];
+					content.GetChild (i).GetChild (0).GetComponent<Text> ().text = "Hit " + birdCounts [listedBirds [i]].ToString () + " " + birdsStr [listedBirds [i]];
 				}
 				// Headshot levels 51–55 blank every row and use one line instead. bird_str holds
 				// the last bird found in check order.
